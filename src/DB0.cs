@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// Asset list with a remembered cursor; every lookup moves curIndex to the entry it returns.
+/// </summary>
+[System.Serializable]
+public class DB0 : ScriptableObject
+{
+    public AssetMain[] assets;
+
+    int curIndex;
+
+    public AssetMain GetByID(byte id)
+    {
+        if (assets != null)
+        {
+            // Id 255 is never searched; it passes -1 on to GetByIndex.
+            if (id == 255)
+            {
+                curIndex = -1;
+            }
+            else if (assets.Length > 0)
+            {
+                curIndex = -1;
+                try
+                {
+                    curIndex = System.Array.FindIndex(assets, (AssetMain asset) => { return asset.id == id; });
+                }
+                catch (System.Exception e)
+                {
+                    Debug.Log(e);
+                }
+
+                // An unknown id falls back to the first entry.
+                if (curIndex == -1)
+                {
+                    curIndex = 0;
+                }
+            }
+            else
+            {
+                curIndex = 0;
+            }
+        }
+
+        return GetByIndex(curIndex);
+    }
+
+    public AssetMain GetByIndex(int index)
+    {
+        // Wraps forward: with 3 assets, index 4 becomes 1.
+        index %= assets.Length;
+        curIndex = index;
+
+        return assets.Get(curIndex);
+    }
+
+    public AssetMain GetByOrder(int value)
+    {
+        return GetByIndex(curIndex + value);
+    }
+
+    public AssetMain GetRandom()
+    {
+        // The int maximum is exclusive, so this picks 0 to Length-1.
+        curIndex = UnityEngine.Random.Range(0, assets.Length);
+
+        return assets.Get(curIndex);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FollowElement : MonoBehaviour 
+{
+	public int followOrder;
+	
+	private void FixedUpdate(){
+	}
+}

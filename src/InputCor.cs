@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class InputCor : MonoBehaviour {
+
+    public float gas;
+    public float brake;
+
+    public void SetGas(float var) {
+        gas = var;
+        SendVertical();
+    }
+
+    public void SetBrake(float var) {
+        brake = var;
+        SendVertical();
+    }
+
+    /// <summary>
+    /// Any brake above 0 overrides gas with full reverse (-1). Releasing the brake restores the
+    /// current gas value.
+    /// </summary>
+    void SendVertical() {
+
+        if (brake > 0) {
+            MnInput.ins.SetVertical(-1);
+        } else {
+            MnInput.ins.SetVertical(gas);
+        }
+
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class WarningTrigger : MonoBehaviour {
+    void OnTriggerEnter (Collider other)
+    {
+        if (other.name == "TrafficCar")
+        {
+            if ((Mathf.Abs(other.transform.eulerAngles.y) > 90f))
+            {
+                other.gameObject.SendMessage("OnCall");
+            }
+        }
+    }
+}
