@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class MenuRefs : MonoBehaviour 
 {
-	public	DelegateCall 		onActive;
-	public	DelegateCall 		onDeactive;
+	public	EventCall 		onActive;
+	public	EventCall 		onDeactive;
 	
 	public	GameObject[] 		targets;
 	public	GameObject[] 		targetsInverse;

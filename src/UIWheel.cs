@@ -22,7 +22,7 @@ public class UIWheel : MonoBehaviour
 	private bool 	isPressed;
 	private	float 	prevAngle;
 	
-	public	DelegateCall	trigger;
+	public	EventCall	trigger;
 
 	private	Vector2	pivotPos;
 	
