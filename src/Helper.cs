@@ -19,4 +19,19 @@ public static class Helper
         t0.position = Vector3.Lerp(t1.position, t2.position, t);
         t0.rotation = Quaternion.Lerp(t1.rotation, t2.rotation, t);
     }
+
+    /// <summary>
+    /// Zero local position and rotation, unit scale.
+    /// </summary>
+    public static void Reset(this Transform t)
+    {
+        t.localPosition = Vector3.zero;
+        t.localRotation = Quaternion.identity;
+        t.localScale = Vector3.one;
+    }
+
+    public static Vector3 WorldPos(this Transform t)
+    {
+        return t.position;
+    }
 }

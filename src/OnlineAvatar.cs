@@ -75,6 +75,7 @@ public class OnlineAvatar : Photon.MonoBehaviour {
 
     [PunRPC]
     void rHorn() {
+        racingBody.effectsAudio.HornSound();
     }
 
 

@@ -17,7 +17,7 @@ public class SettingsWindow : Singleton<SettingsWindow>
 	/// Languages are added before Refresh so the language popup already holds the current value's
 	/// item.
 	/// </summary>
-	protected override void Awake ()
+	public override void Awake ()
 	{
 		base.Awake ();
 

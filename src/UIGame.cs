@@ -104,6 +104,7 @@ public class UIGame : Singleton<UIGame>
 
 	public void Horn ()
 	{
+		Singleton<MnArena>.ins.myAvatar.Horn ();
 	}
 
 	public void ActivateNOS ()

@@ -1,0 +1,7 @@
+public enum InputType
+{
+    keyboard,
+    gyro,
+    hardware,
+    other
+}

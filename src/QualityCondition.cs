@@ -1,0 +1,8 @@
+/// <summary>
+/// EQUAL: at exactly the quality level; LESS: below it.
+/// </summary>
+public enum QualityCondition
+{
+    EQUAL,
+    LESS
+}
