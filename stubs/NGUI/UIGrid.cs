@@ -38,8 +38,8 @@ public class UIGrid : MonoBehaviour
             int pos = maxPerLine > 0 ? i % maxPerLine : i;
             float z = list[i].localPosition.z;
             list[i].localPosition = arrangement == Arrangement.Horizontal
-                ? new Vector3(cellWidth * pos, -cellHeight * line, z)
-                : new Vector3(cellWidth * line, -cellHeight * pos, z);
+                ? new Vector3(cellWidth * pos, cellHeight * -line, z)
+                : new Vector3(cellWidth * line, cellHeight * -pos, z);
         }
     }
 }

@@ -15,7 +15,7 @@ public static class PhotonNetwork
     public static Room room { get; private set; }
     public static PhotonPlayer player { get; private set; } = new PhotonPlayer(-1);
 
-    // The stand-in server's open rooms.
+    // The stand-in server's rooms that have players.
     internal static readonly List<Room> serverRooms = new List<Room>();
 
     static bool offline;
@@ -84,7 +84,8 @@ public static class PhotonNetwork
         if (!connected || room != null) return false;
         if (offline)
         {
-            JoinLocalRoom("offline room", 0);
+            MakeRoom("offline room", 0);
+            Callback("OnJoinedRoom");
             return true;
         }
         Room found = serverRooms.Find(r => r.open && r.visible && (r.maxPlayers == 0 || r.players.Count < r.maxPlayers)
@@ -106,12 +107,8 @@ public static class PhotonNetwork
         if (!connected || room != null) return false;
         byte max = roomOptions != null ? roomOptions.maxPlayers : (byte)0;
         string name = roomName ?? Guid.NewGuid().ToString();
-        if (offline) JoinLocalRoom(name, max);
-        else
-        {
-            JoinLocalRoom(name, max);
-            serverRooms.Add(room);
-        }
+        MakeRoom(name, max);
+        if (!offline) serverRooms.Add(room);
         Callback("OnCreatedRoom");
         Callback("OnJoinedRoom");
         return true;
@@ -127,7 +124,7 @@ public static class PhotonNetwork
         return true;
     }
 
-    static void JoinLocalRoom(string name, byte max)
+    static void MakeRoom(string name, byte max)
     {
         if (!offline) player = new PhotonPlayer(1);
         room = new Room(name, max);
