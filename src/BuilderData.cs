@@ -10,9 +10,9 @@ public class BuilderData
 
     public BuilderData(AssetCarSave save)
     {
-        body = (byte)save.id;
-        wheel = (byte)save.curWheel;
-        color = (byte)save.curColor;
+        body = save.id;
+        wheel = save.curWheel;
+        color = save.curColor;
         upgrades = save.upgrades;
     }
 }

@@ -25,9 +25,6 @@ public class MnArena : Singleton<MnArena> {
     void Start() {
         // A race reloaded from a paused score or pause screen starts unpaused.
         MnTime.SetPause(false);
-        // Only the arena is played online; every other mode is one player, offline.
-        if (MnAssets.ins.gameMode.mode != "Arena")
-            MnPhoton.ins.SetMaxPlayer(1);
         MnPhoton.ins.JoinOrCreateRoom();
     }
 

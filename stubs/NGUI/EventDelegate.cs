@@ -1,6 +1,7 @@
 // Stand-in for NGUI (EventDelegate): callbacks kept in lists that buttons, popups and tweens run.
 using System.Collections.Generic;
 
+[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();

@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The start: registers the scenes, loads the first one and plays as a player would. It reads the
+/// main menu, picks career level 1, holds the gas pedal until the score screen shows and reads it.
+/// The game's own log goes to stderr; stdout has what the player reads.
+/// </summary>
+public static class Program
+{
+    static TextWriter screen;
+
+    public static void Main()
+    {
+        screen = Console.Out;
+        Console.SetOut(Console.Error);
+        Scenes.Register();
+        SceneManager.LoadScene(0);
+        StandIn.RunUntil(() => Scenes.Find("Play") && MnGarage.ins, 10f);
+        StandIn.Run(1.5f);
+        if (MnPopup.ins.window.activeSelf)
+        {
+            Say(MnPopup.ins.headerLabel.text + ": " + MnPopup.ins.infoLabel.text);
+            Click("Accept");
+            StandIn.Run(1f);
+        }
+        MnUiMain ui = MnUiMain.ins;
+        Say("Level " + ui.maxLevelLb.text + "   " + ui.userName.text + "   Cash " + ui.cashLabel.text + "   Gold " + ui.goldLabel.text);
+
+        Click("Play");
+        Click("Career");
+        Click("Level1");
+        PopupLevelInfo info = UnityEngine.Object.FindObjectOfType<PopupLevelInfo>();
+        Say(info.missionInfoLabel.text + "   Reward " + info.rewardLabel.text + "   Car " + info.carName.text);
+        Click("StartRace");
+
+        StandIn.RunUntil(() => MnArena.ins && MnArena.ins.isStarted && UnityEngine.Object.FindObjectOfType<InputCor>(), 20f);
+        UnityEngine.Object.FindObjectOfType<InputCor>().SetGas(1f);
+        Func<bool> scored = () => MnUiScore.ins.refAlphaButtons.activeSelf;
+        for (int i = 0; i < 60 && !StandIn.RunUntil(scored, 5f); i++)
+        {
+            if (MnArena.ins.isAction)
+                Say("Time " + MnUiControl.ins.timerLabel.text + "   Speed " + UIGame.ins.speed.label.text + "   Distance " + MnMission.ins.totalDistance.ToString("F2") + " KM");
+        }
+
+        MnUiScore s = MnUiScore.ins;
+        Say(s.missionInfoLb.text);
+        Say("Distance    " + s.totalDistanceLb.text + "   +" + s.totalDistancePrizeLb.text);
+        Say("Top speed   " + s.topSpeedLb.text + "   +" + s.topSpeedPrizeLb.text);
+        Say("Time        " + s.timeLb.text + "   +" + s.timePrizeLb.text);
+        Say("Overtakes   " + s.overtakesLb.text + "   +" + s.overtakesPrizeLb.text);
+        Say(s.missionStatusLb.text + "     +" + s.missionPrizeLb.text);
+        Say("Score " + s.totalScoreLb.text + "   Cash +" + s.totalPrizeLb.text + (s.bestScoreIcon.activeSelf ? "   New best score!" : ""));
+    }
+
+    static void Click(string button)
+    {
+        UICamera.Notify(Scenes.Find(button), "OnClick", null);
+        StandIn.Frame();
+    }
+
+    static void Say(string line)
+    {
+        screen.WriteLine(line);
+    }
+}
