@@ -474,13 +474,15 @@ public static class Scenes
         a.racingBody.gearPassTime = 0.2f;
         a.playerEffects = avatar.AddComponent<PlayerEffects>();
         a.playerEffects.sparks = new[] { Go("SparkLeft", avatar, false), Go("SparkRight", avatar, false) };
-        Box(avatar, false, new Vector3(1.6f, 1.2f, 3.6f));
+        // The crash box is hidden with the ghost after a continue, so the car passes what it hit.
+        GameObject hull = Box(Go("Hull", avatar), false, new Vector3(1.6f, 1.2f, 3.6f)).gameObject;
         avatar.AddComponent<WorldMove>();
         avatar.AddComponent<EventSingle>().onStart.AddListener(hud.True);
         GameObject builder = Go("Builder", avatar);
         builder.AddComponent<BuilderAll>();
         GhostEffect ghost = avatar.AddComponent<GhostEffect>();
         ghost.toggleObjects = new[] { builder };
+        ghost.objects = new[] { hull };
 
         GameObject sounds = Go("Audio", avatar);
         sounds.AddComponent<EffectsAudio>().audioSources = sounds.AddComponent<AudioSources>();
@@ -516,7 +518,7 @@ public static class Scenes
     // The data set: parts, colours, levels, traffic, regions, and the checkpoint and finish triggers.
     static void Data(MnAssets assets)
     {
-        DBM0 bodies = Table(Body(0, "Rookie", 0, -1, 0.6f, 0.5f, 0.5f), Body(1, "Gift Racer", 0, 1, 0.7f, 0.6f, 0.6f), Body(17, "Legend", 60000, -1, 0.9f, 0.8f, 0.8f));
+        DBM0 bodies = Table(Body(0, "Rookie", 0, -1, 0.6f, 0.5f, 0.5f), Body(1, "Gift Racer", 20000, 1, 0.7f, 0.6f, 0.6f), Body(17, "Legend", 60000, -1, 0.9f, 0.8f, 0.8f));
         DBM0 wheels = Table(Part<AssetWheel>(0, "Basic", 0), Part<AssetWheel>(1, "Sport", 3000));
         assets.dbParts = ScriptableObject.CreateInstance<DBM1>();
         assets.dbParts.db0 = new[] { bodies, wheels };

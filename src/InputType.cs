@@ -2,6 +2,7 @@ public enum InputType
 {
     keyboard,
     gyro,
-    hardware,
-    other
+    other,
+    // The settings' "Hardware" control is the keyboard that MnInput polls.
+    hardware = keyboard
 }

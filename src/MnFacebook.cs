@@ -19,6 +19,8 @@ public class MnFacebook : Singleton<MnFacebook>
 		SA_Singleton<SPFacebook>.instance.Logout();
 		// The saved login flag is reset as well as the session.
 		PlayerPrefs.SetInt("FacebookLogin", 0);
+		Singleton<MnPlayer>.ins.profile.fbLog = false;
+		Singleton<MnPlayer>.ins.profile.Save();
 	}
 
 	private void OnAuth(FB_LoginResult result) {

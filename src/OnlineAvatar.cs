@@ -24,6 +24,13 @@ public class OnlineAvatar : Photon.MonoBehaviour {
         }
 
         playerEffects.Setup();
+
+        MnTime.OnPause += OnPause;
+    }
+
+    // Pausing freezes the car, as it freezes the traffic.
+    void OnPause() {
+        racingBody.OnGamePause(MnTime.isPaused);
     }
 
     void FixedUpdate() {
@@ -113,6 +120,7 @@ public class OnlineAvatar : Photon.MonoBehaviour {
     }
 
     void OnDestroy() {
+        MnTime.OnPause -= OnPause;
         MnAssets.ins.currentCarSave = MnAssets.ins.tempCarSave;
     }
 }

@@ -16,7 +16,7 @@ public static class Regions
 		{ SystemLanguage.Unknown, "000" },
 		{ SystemLanguage.Afrikaans, "ZAF" },
 		{ SystemLanguage.Arabic, "SAU" },
-		{ SystemLanguage.Basque, "USA" },
+		{ SystemLanguage.Basque, "ESP" },
 		{ SystemLanguage.Belarusian, "BLR" },
 		{ SystemLanguage.Bulgarian, "BGR" },
 		{ SystemLanguage.Catalan, "ESP" },

@@ -241,10 +241,10 @@ public class UIHelper : MonoBehaviour {
     public void MenuUpgrade()
     {
         Debug.Log("MenuUpgrade");
+        Singleton<MnGarage>.ins.ResetSelection();
         Singleton<MnUiGarage>.ins.DisableAll();
         Singleton<MnUiGarage>.ins.refGarage.SetActive(true);
         Singleton<MnUiGarage>.ins.refUpgradeMenu.SetActive(true);
-        Singleton<MnGarage>.ins.ResetSelection();
     }
 
     public void BackButton()

@@ -1,4 +1,4 @@
-// Stand-in for the mobile services plug-in (Facebook): logs in only when ServicesStandIn.facebookSignedIn; the user's data and a blank profile image load at once.
+// Stand-in for the mobile services plug-in (Facebook): logs in only when ServicesStandIn.facebookSignedIn; the user's data comes back on the next frame, a blank profile image at once.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -31,7 +31,7 @@ public class SPFacebook : SA_Singleton<SPFacebook>
     {
         FB_Result result = new FB_Result { Error = IsLoggedIn ? null : "Not logged in" };
         if (IsLoggedIn) userInfo = new FB_UserInfo { Id = "1", Name = "Facebook User" };
-        if (OnUserDataRequestCompleteAction != null) OnUserDataRequestCompleteAction(result);
+        StandInLater.Add(() => { if (OnUserDataRequestCompleteAction != null) OnUserDataRequestCompleteAction(result); });
     }
 }
 

@@ -1,0 +1,58 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SceneComponentTests : GameTest
+{
+    static void Endless()
+    {
+        Random.InitState(3);
+        Click("Play");
+        Click("Endless");
+        Click("Highway");
+        Click("Day");
+        Assert.True(StandIn.RunUntil(() => MnArena.ins && MnArena.ins.isAction, 20f));
+        Object.FindObjectOfType<InputCor>().SetGas(1f);
+    }
+
+    [Fact]
+    public void RaceHudShowsMeterFillsAndRoadEndClearsPassedTraffic()
+    {
+        Menu();
+        Endless();
+        Assert.True(Scenes.Find("Horn").activeInHierarchy);
+        Transform car = MnArena.ins.myAvatar.transform;
+        Transform end = Object.FindObjectOfType<CarDestroyer>().transform;
+        var seen = new HashSet<TrafficCar>();
+        for (int i = 0; i < 100; i++)
+        {
+            StandIn.Run(0.2f);
+            seen.UnionWith(MnWorld.ins.GetComponentsInChildren<TrafficCar>());
+        }
+
+        Assert.True(UIGame.ins.speed.fill.fillAmount > 0.9f);
+        Assert.Equal(car.position.z, end.position.z, 0.5f);
+        Assert.Equal(car.position.z, Object.FindObjectOfType<TrafficSpawner>().transform.position.z, 0.5f);
+        Assert.Contains(seen, c => !c);
+        Assert.All(seen.Where(c => c), c => Assert.True(c.transform.position.z > end.position.z - 32f));
+    }
+
+    [Fact]
+    public void OncomingCarInYourLaneFlashesItsHeadlights()
+    {
+        Menu();
+        Click("Settings");
+        SettingsWindow.ins.control.value = "Gyro";
+        Click("CloseSettings");
+        Endless();
+        Input.acceleration = new Vector3(-1f, 0f, 0f);
+        var flashed = new HashSet<TrafficCar>();
+        for (int i = 0; i < 200 && flashed.Count == 0; i++)
+        {
+            StandIn.Frame();
+            flashed.UnionWith(MnWorld.ins.GetComponentsInChildren<TrafficCar>().Where(c => !c.frontLight.activeSelf));
+        }
+        Assert.Contains(flashed, c => Mathf.Abs(c.transform.eulerAngles.y - 180f) < 1f);
+    }
+}

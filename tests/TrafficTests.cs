@@ -1,0 +1,128 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>A race started through the menus on a fixed seed, so the traffic comes the same way.</summary>
+public abstract class RaceTest : GameTest
+{
+    protected RaceTest()
+    {
+        Random.InitState(1);
+    }
+
+    protected static InputCor Pedals { get { return Object.FindObjectOfType<InputCor>(); } }
+
+    protected static OnlineAvatar Car { get { return MnArena.ins.myAvatar; } }
+
+    protected static void Started()
+    {
+        Assert.True(StandIn.RunUntil(() => MnArena.ins && MnArena.ins.isStarted, 20f));
+    }
+
+    protected static void Career(string level)
+    {
+        Click("Play");
+        Click("Career");
+        Click(level);
+        Click("StartRace");
+        Started();
+    }
+
+    protected static void Endless()
+    {
+        Click("Play");
+        Click("Endless");
+        Click("Highway");
+        Click("Day");
+        Started();
+    }
+}
+
+public class TrafficTests : RaceTest
+{
+    static MnUiScore Score { get { return MnUiScore.ins; } }
+
+    // On the first seed the endless race's coin flip sends the two left lanes' traffic against the car.
+    static void CrashIntoOncomingLane()
+    {
+        Assert.True(MnRound.isReverse);
+        Pedals.SetGas(1f);
+        MnInput.ins.SetHorizontal(-0.5f);
+        Assert.True(StandIn.RunUntil(() => Score.refContinuePanel.activeSelf, 20f));
+        Assert.True(MnTime.isPaused);
+    }
+
+    [Fact]
+    public void CrashOffersAContinueForGoldTheCarDrivesOnAndASecondCrashLoses()
+    {
+        Menu();
+        Player.playerSave.gold = 1;
+        Endless();
+        CrashIntoOncomingLane();
+        Vector3 car = Car.transform.position;
+        StandIn.Run(2f);
+        Assert.Equal(car, Car.transform.position);
+        Assert.Equal("8", Score.continueTimerLb.text);
+
+        Click("ContinueYes");
+        Assert.Equal(0, Player.playerSave.gold);
+        Assert.False(Score.refContinuePanel.activeSelf);
+        Assert.False(MnTime.isPaused);
+        Assert.True(StandIn.RunUntil(() => MnUiControl.ins.nearMissLabel.text == "1", 5f));
+
+        Assert.True(StandIn.RunUntil(() => MnArena.ins.isFinished, 30f));
+        Assert.False(Score.refContinuePanel.activeSelf);
+        Assert.True(StandIn.RunUntil(() => Score.refAlphaButtons.activeSelf, 10f));
+        Assert.Equal(MnUiControl.ins.nearMissLabel.text, Score.overtakesLb.text);
+    }
+
+    [Fact]
+    public void WithoutGoldTheContinueIsRefusedAndItsTimerEndsTheRaceAsALoss()
+    {
+        Menu();
+        Endless();
+        CrashIntoOncomingLane();
+
+        Click("ContinueYes");
+        Assert.Equal(Localization.Get("YouDontHaveEnoughGold"), MnUiMain.ins.popUpLabel.text);
+        Assert.True(MnUiMain.ins.refPopupGold.activeInHierarchy);
+        Assert.True(Score.refContinuePanel.activeSelf);
+        StandIn.Run(9.5f);
+        Assert.False(MnArena.ins.isFinished);
+
+        StandIn.Run(0.6f);
+        Assert.True(MnArena.ins.isFinished);
+        Assert.False(Score.refContinuePanel.activeSelf);
+        Assert.True(Score.refScorePanel.activeSelf);
+    }
+
+    [Fact]
+    public void RefusingTheContinueEndsTheRaceAsALossAtOnce()
+    {
+        Menu();
+        Endless();
+        CrashIntoOncomingLane();
+
+        Click("ContinueNo");
+        Assert.True(MnArena.ins.isFinished);
+        Assert.False(Score.refContinuePanel.activeSelf);
+        Assert.True(Score.refScorePanel.activeSelf);
+    }
+
+    [Fact]
+    public void TheRoadIsLaidAheadOfTheCarAsItDrives()
+    {
+        Random.InitState(2);
+        Menu();
+        Endless();
+        Pedals.SetGas(1f);
+        for (int i = 0; i < 16; i++)
+        {
+            StandIn.Run(5f);
+            float z = Car.transform.localPosition.z;
+            Assert.Contains(MnRoad.ins.pool, r => r.activeSelf && r.transform.localPosition.z <= z && z < r.transform.localPosition.z + 50f);
+            Assert.Contains(MnRoad.ins.pool, r => r.activeSelf && r.transform.localPosition.z > z + 100f);
+        }
+        Assert.True(Car.transform.localPosition.z > 300f);
+        Assert.False(MnArena.ins.isFinished);
+    }
+}
