@@ -472,6 +472,7 @@ public static class Scenes
         a.racingBody = avatar.AddComponent<RacingBody>();
         a.racingBody.gearInfos = Gears();
         a.racingBody.gearPassTime = 0.2f;
+        a.racingBody.breakForce = 2f;
         a.playerEffects = avatar.AddComponent<PlayerEffects>();
         a.playerEffects.sparks = new[] { Go("SparkLeft", avatar, false), Go("SparkRight", avatar, false) };
         // The crash box is hidden with the ghost after a continue, so the car passes what it hit.

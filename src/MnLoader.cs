@@ -38,14 +38,6 @@ public class MnLoader : Singleton<MnLoader>
         enabled = false;
     }
 
-    /// <summary>
-    /// Also follows loads that did not go through LoadLevel.
-    /// </summary>
-    void OnLevelWasLoaded(int level)
-    {
-        loadedLevel = level;
-    }
-
     public void Quit()
     {
         Application.Quit();
