@@ -174,7 +174,8 @@ public static class Scenes
         Button(s, "Flags", h.FlagsMenu);
         Button(s, "Reset", w.ResetGame);
         Button(s, "RestorePurchases", h.RestorePurchases);
-        Button(s, "CloseSettings", s.AddComponent<SetActive>().False);
+        // Closing the settings saves what they changed (flag, camera, control, layout).
+        EventDelegate.Add(Button(s, "CloseSettings", s.AddComponent<SetActive>().False).GetComponent<UIButton>().onClick, w.Save);
     }
 
     static ToggleObjects Toggle(GameObject parent, string name, EventDelegate.Callback save)
