@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts the game anew on empty saves, through the start's own scene builders, and
+/// Each test starts the game anew on empty saves and a fixed random seed, through the start's own scene builders, and
 /// plays it as the host does: clicks, input and frames.
 /// </summary>
 public abstract class GameTest : IDisposable
@@ -25,6 +25,7 @@ public abstract class GameTest : IDisposable
         MnTime.isPaused = false;
         MnTime.timeScale = 1f;
         Localization.language = "English";
+        UnityEngine.Random.InitState(1);
         Scenes.Register();
     }
 

@@ -1,14 +1,9 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>A race started through the menus on a fixed seed, so the traffic comes the same way.</summary>
+/// <summary>A race started through the menus (every test runs on a fixed seed, so the traffic comes the same way).</summary>
 public abstract class RaceTest : GameTest
 {
-    protected RaceTest()
-    {
-        Random.InitState(1);
-    }
-
     protected static InputCor Pedals { get { return Object.FindObjectOfType<InputCor>(); } }
 
     protected static OnlineAvatar Car { get { return MnArena.ins.myAvatar; } }
