@@ -7,8 +7,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts the game anew on empty saves and a fixed random seed, through the start's own scene builders, and
-/// plays it as the host does: clicks, input and frames.
+/// Each test starts the game anew on empty saves and a fixed random seed, through the start's own
+/// scene builders, and plays it as the host does: clicks, input and frames.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
