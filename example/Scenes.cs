@@ -371,7 +371,8 @@ public static class Scenes
         ug.missLabel = Label(ug.missObj, "Value");
         Go("Pedals", game).AddComponent<InputCor>();
         Button(game, "Horn", ug.Horn);
-        Button(game, "Nos", ug.ActivateNOS);
+        // The nitro button also holds the nitro input that the car reads.
+        EventDelegate.Add(Button(game, "Nos", ug.ActivateNOS).GetComponent<UIButton>().onClick, () => MnInput.ins.SetFire(3, 1f));
         Button(game, "PauseButton", () => MnTime.SetPause(true, true));
 
         GameObject score = Root("Score", false);

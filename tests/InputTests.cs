@@ -14,7 +14,7 @@ public class InputTests : GameTest
     }
 
     [Fact]
-    public void GyroTiltSteersPedalsDriveAndHornSounds()
+    public void GyroTiltSteersPedalsDriveHornSoundsAndNitroBurns()
     {
         Menu();
         Click("Settings");
@@ -33,6 +33,12 @@ public class InputTests : GameTest
         Assert.False(horn.isPlaying);
         Click("Horn");
         Assert.True(horn.isPlaying);
+
+        MnAssets.ins.tempCarSave.curNos = 1f;
+        Click("Nos");
+        StandIn.Run(1f);
+        Assert.Equal(1f, car.racingBody.nos);
+        Assert.True(MnAssets.ins.tempCarSave.curNos < 0.95f);
     }
 
     [Fact]
@@ -52,7 +58,7 @@ public class InputTests : GameTest
         StandIn.Frames(2);
         Assert.Equal(1f, MnInput.ins.vertical);
 
-        MnInput.ins.inputType = InputType.keyboard;
+        SettingsWindow.ins.control.value = "Hardware";
         pedals.SetGas(1f);
         StandIn.Frames(2);
         Assert.Equal(0.5f, MnInput.ins.vertical);
