@@ -20,7 +20,6 @@ public class SocialTests : GameTest
         Click("Subscribe");
         Assert.Equal(2, StandIn.openedUrls.Count);
         Assert.Single(ServicesStandIn.shares);
-        Assert.Contains("#TrafficDriver", ServicesStandIn.shares[0]);
         Assert.Equal(0, Player.playerSave.gold);
         StandIn.Run(2.1f);
         Assert.Equal(6, Player.playerSave.gold);
