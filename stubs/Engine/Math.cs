@@ -119,16 +119,6 @@ namespace UnityEngine
             float s = Dot(a, b) < 0f ? -1f : 1f;
             return Norm(new Quaternion(a.x + (s * b.x - a.x) * t, a.y + (s * b.y - a.y) * t, a.z + (s * b.z - a.z) * t, a.w + (s * b.w - a.w) * t));
         }
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float cos = Dot(a, b), s = 1f;
-            if (cos < 0f) { cos = -cos; s = -1f; }
-            if (cos > 0.9995f) return Lerp(a, b, t);
-            float th = Mathf.Acos(cos), sin = Mathf.Sin(th);
-            float wa = Mathf.Sin((1f - t) * th) / sin, wb = s * Mathf.Sin(t * th) / sin;
-            return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-        }
 
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
         public static Quaternion LookRotation(Vector3 forward, Vector3 up)

@@ -58,7 +58,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) { string v = Get(key, "float"); return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, "string") ?? defaultValue; }
         public static bool HasKey(string key) { return Data.ContainsKey(key); }
-        public static void DeleteKey(string key) { Data.Remove(key); Save(); }
         public static void DeleteAll() { Data.Clear(); Save(); }
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Data)); }
     }
@@ -249,16 +248,11 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<AvatarIKGoal, (Vector3 pos, Quaternion rot, float posWeight, float rotWeight)> ik = new Dictionary<AvatarIKGoal, (Vector3, Quaternion, float, float)>();
-        (Vector3 pos, Quaternion rot, float posWeight, float rotWeight) Goal(AvatarIKGoal g) { return ik.TryGetValue(g, out var v) ? v : (Vector3.zero, Quaternion.identity, 0f, 0f); }
-        public void SetIKPosition(AvatarIKGoal g, Vector3 p) { var v = Goal(g); v.pos = p; ik[g] = v; }
-        public void SetIKRotation(AvatarIKGoal g, Quaternion r) { var v = Goal(g); v.rot = r; ik[g] = v; }
-        public void SetIKPositionWeight(AvatarIKGoal g, float w) { var v = Goal(g); v.posWeight = w; ik[g] = v; }
-        public void SetIKRotationWeight(AvatarIKGoal g, float w) { var v = Goal(g); v.rotWeight = w; ik[g] = v; }
-        public Vector3 GetIKPosition(AvatarIKGoal g) { return Goal(g).pos; }
-        public Quaternion GetIKRotation(AvatarIKGoal g) { return Goal(g).rot; }
-        public float GetIKPositionWeight(AvatarIKGoal g) { return Goal(g).posWeight; }
-        public float GetIKRotationWeight(AvatarIKGoal g) { return Goal(g).rotWeight; }
+        // IK poses drive the renderer's bones, which the stand-in doesn't draw.
+        public void SetIKPosition(AvatarIKGoal g, Vector3 p) { }
+        public void SetIKRotation(AvatarIKGoal g, Quaternion r) { }
+        public void SetIKPositionWeight(AvatarIKGoal g, float w) { }
+        public void SetIKRotationWeight(AvatarIKGoal g, float w) { }
     }
 
     public class LensFlare : Behaviour

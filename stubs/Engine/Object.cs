@@ -253,10 +253,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in StandIn.coroutines.ToArray()) if (c.routine == routine) StandIn.Stop(c);
         }
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in StandIn.coroutines.ToArray()) if (c.owner == (object)this) StandIn.Stop(c);
-        }
     }
 
     public class ScriptableObject : Object

@@ -57,11 +57,6 @@ public abstract class UITweener : MonoBehaviour
         Play(true);
     }
 
-    public void PlayReverse()
-    {
-        Play(false);
-    }
-
     // Back to the start of the current direction.
     public void ResetToBeginning()
     {
