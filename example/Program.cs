@@ -37,7 +37,7 @@ public static class Program
         Click("StartRace");
 
         StandIn.RunUntil(() => MnArena.ins && MnArena.ins.isStarted && UnityEngine.Object.FindObjectOfType<InputCor>(), 20f);
-        UnityEngine.Object.FindObjectOfType<InputCor>().SetGas(1f);
+        Scenes.Find("Gas").SendMessage("OnMouseDown");
         Func<bool> scored = () => MnUiScore.ins.refAlphaButtons.activeSelf;
         for (int i = 0; i < 60 && !StandIn.RunUntil(scored, 5f); i++)
         {

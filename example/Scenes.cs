@@ -60,10 +60,10 @@ public static class Scenes
         popup.window = Go("Popup", ui, false);
         popup.headerLabel = Label(popup.window, "Header");
         popup.infoLabel = Label(popup.window, "Info");
-        popup.acceptLabel = Label(Button(popup.window, "Accept", popup.Accept), "Label");
-        Button(popup.window, "Cancel", popup.Cancel);
+        popup.acceptLabel = Label(Bind(Button(popup.window, "Accept", popup.Accept), "Submit"), "Label");
+        Bind(Button(popup.window, "Cancel", popup.Cancel), "Cancel");
 
-        GameObject g = main.refGeneral = Go("General", ui);
+        GameObject g = main.refGeneral = Page(ui, "General");
         main.maxLevelLb = Label(g, "Level");
         main.userName = Label(g, "Nick");
         main.cashLabel = Label(g, "Cash");
@@ -72,13 +72,13 @@ public static class Scenes
         main.fbButton = Button(g, "Facebook", h.FacebookButton);
         main.loginButton = Button(g, "Login", h.LoginButton);
         main.offerButtons = new[] { Button(g, "Offer", h.OfferMenu), Button(g, "Offer2", h.OfferMenu) };
-        Button(g, "Back", h.BackButton);
+        Bind(Button(g, "Back", h.BackButton), "Cancel");
         Button(g, "Store", h.StoreButton);
         Button(g, "Gifts", h.GiftsMenu);
         Button(g, "Settings", h.SettingsButton);
 
-        GameObject mn = main.refMain = Go("Main", ui);
-        Button(mn, "Play", h.ModeButton);
+        GameObject mn = main.refMain = Page(ui, "Main");
+        Bind(Button(mn, "Play", h.ModeButton), "Submit");
         Button(mn, "Garage", h.GarageButton);
         Button(mn, "Leaderboard", h.LeaderboardButton);
         Button(mn, "OtherGames", h.OtherGamesButton);
@@ -105,7 +105,7 @@ public static class Scenes
 
         GameObject pops = main.refPopups = Go("Popups", ui);
         main.popUpLabel = Label(pops, "Title");
-        Button(pops, "Close", h.PopupClose);
+        Bind(Button(pops, "Close", h.PopupClose), "Cancel");
         main.refPopupStore = Page(pops, "StorePopup");
         Product(main.refPopupStore, "cash1", 5000, 0);
         Product(main.refPopupStore, "cash2", 20000, 0);
@@ -175,7 +175,7 @@ public static class Scenes
         Button(s, "Reset", w.ResetGame);
         Button(s, "RestorePurchases", h.RestorePurchases);
         // Closing the settings saves what they changed (flag, camera, control, layout).
-        EventDelegate.Add(Button(s, "CloseSettings", s.AddComponent<SetActive>().False).GetComponent<UIButton>().onClick, w.Save);
+        EventDelegate.Add(Bind(Button(s, "CloseSettings", s.AddComponent<SetActive>().False), "Cancel").GetComponent<UIButton>().onClick, w.Save);
     }
 
     static ToggleObjects Toggle(GameObject parent, string name, EventDelegate.Callback save)
@@ -369,10 +369,19 @@ public static class Scenes
         ug.speed100 = Go("Speed100", game, false);
         ug.missObj = Go("Miss", game, false);
         ug.missLabel = Label(ug.missObj, "Value");
-        Go("Pedals", game).AddComponent<InputCor>();
+        InputCor pedals = Go("Pedals", game).AddComponent<InputCor>();
+        Hold(pedals.gameObject, "Gas", pedals.SetGas);
+        Hold(pedals.gameObject, "Brake", pedals.SetBrake);
+        Hold(game, "Left", v => MnInput.ins.SetHorizontal(-v));
+        Hold(game, "Right", v => MnInput.ins.SetHorizontal(v));
+        // The wheel turns about its pivot as the touch drags, and eases back when let go.
+        UIWheel wheel = Button(Add<UIWheel>(game, "Wheel"), null);
+        wheel.pivot = Go("Pivot", wheel.gameObject).transform;
+        wheel.isLerp = true;
+        wheel.trigger = Call(wheel.gameObject, () => MnInput.ins.SetHorizontal(wheel.value));
         Button(game, "Horn", ug.Horn);
-        // The nitro button also holds the nitro input that the car reads.
-        EventDelegate.Add(Button(game, "Nos", ug.ActivateNOS).GetComponent<UIButton>().onClick, () => MnInput.ins.SetFire(3, 1f));
+        // The nitro button holds the nitro input that the car reads while it is pressed.
+        Hold(game, "Nos", v => MnInput.ins.SetFire(3, v)).onMouseDown.AddListener(ug.ActivateNOS);
         Button(game, "PauseButton", () => MnTime.SetPause(true, true));
 
         GameObject score = Root("Score", false);
@@ -726,6 +735,15 @@ public static class Scenes
         return button;
     }
 
+    // A held button: a touch's press (EventMouse's mouse down) calls hold with 1, its release with 0.
+    static EventMouse Hold(GameObject parent, string name, System.Action<float> hold)
+    {
+        EventMouse m = Button(Add<EventMouse>(parent, name), null);
+        m.onMouseDown.AddListener(() => hold(1f));
+        m.onMouseUp.AddListener(() => hold(0f));
+        return m;
+    }
+
     /// <summary>
     /// The button of the current scenes with that name, as the player sees it labelled.
     /// </summary>
@@ -741,6 +759,20 @@ public static class Scenes
         GameObject go = Go(name, parent);
         Refs(go, null, null);
         return go;
+    }
+
+    // A pad's axis (Submit, Cancel) presses the button; the menu page it sits on, if any, lists the binding.
+    static GameObject Bind(GameObject button, string axis)
+    {
+        UIAxisBinding b = button.AddComponent<UIAxisBinding>();
+        b.axisName = axis;
+        MenuRefs page = button.GetComponentInParent<MenuRefs>(true);
+        if (page)
+        {
+            System.Array.Resize(ref page.binds, page.binds.Length + 1);
+            page.binds[page.binds.Length - 1] = b;
+        }
+        return button;
     }
 
     static void Refs(GameObject go, UnityAction onActive, UnityAction onDeactive)

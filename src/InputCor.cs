@@ -17,10 +17,11 @@ public class InputCor : MonoBehaviour {
 
     /// <summary>
     /// Any brake above 0 overrides gas with full reverse (-1). Releasing the brake restores the
-    /// current gas value.
+    /// current gas value. The brake also goes to jump, which the car brakes by.
     /// </summary>
     void SendVertical() {
 
+        MnInput.ins.SetJump(brake);
         if (brake > 0) {
             MnInput.ins.SetVertical(-1);
         } else {

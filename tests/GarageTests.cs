@@ -100,6 +100,8 @@ public class GarageTests : GameTest
         Assert.True(Ui.giftLabelObj.activeSelf);
         Assert.Equal(Localization.Format("RequiresLevel0", "2"), Ui.giftLabel.text);
         Assert.False(Ui.buyButton.activeSelf);
+        Click("Select");
+        Assert.True(Ui.refGarage.activeSelf);
         Assert.Equal(0, Player.playerSave.lastCar);
 
         Press(legend);

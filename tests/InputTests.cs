@@ -35,45 +35,79 @@ public class InputTests : GameTest
         Assert.True(horn.isPlaying);
 
         MnAssets.ins.tempCarSave.curNos = 1f;
-        Click("Nos");
+        Touch("Nos", true);
         StandIn.Run(1f);
         Assert.Equal(1f, car.racingBody.nos);
         Assert.True(MnAssets.ins.tempCarSave.curNos < 0.95f);
+        Touch("Nos", false);
+        StandIn.Frames(2);
+        Assert.Equal(0f, car.racingBody.nos);
+    }
+
+    // A touch on a held button, as the engine delivers it to EventMouse.
+    static void Touch(string button, bool down)
+    {
+        Scenes.Find(button).SendMessage(down ? "OnMouseDown" : "OnMouseUp");
+    }
+
+    static void Drag(GameObject wheel, Vector2 pos)
+    {
+        UICamera.currentTouch.pos = pos;
+        UICamera.Notify(wheel, "OnDrag", null);
     }
 
     [Fact]
-    public void PedalsHoldInButtonModeKeyboardModeOverwritesThem()
+    public void PedalsAndSteerButtonsHoldInButtonModeKeyboardModeOverwritesThem()
     {
         Menu();
-        InputCor pedals = Race();
+        Race();
+        RacingBody car = MnArena.ins.myAvatar.racingBody;
         Input.SetAxis("Vertical", 0.5f);
         Input.SetAxis("Jump", 1f);
 
-        pedals.SetGas(1f);
-        pedals.SetBrake(1f);
-        StandIn.Frames(2);
+        Touch("Gas", true);
+        Touch("Right", true);
+        StandIn.Run(2f);
+        float speed = car.velocity.z, x = car.transform.position.x;
+        Assert.True(x > 0.2f);
+        Touch("Right", false);
+        Touch("Left", true);
+        Touch("Brake", true);
+        StandIn.Run(1f);
         Assert.Equal(-1f, MnInput.ins.vertical);
-        Assert.Equal(0f, MnInput.ins.jump);
-        pedals.SetBrake(0f);
+        Assert.True(car.velocity.z < speed - 0.5f);
+        Assert.True(car.transform.position.x < x);
+        Touch("Left", false);
+        Touch("Brake", false);
         StandIn.Frames(2);
+        Assert.Equal(0f, MnInput.ins.horizontal);
         Assert.Equal(1f, MnInput.ins.vertical);
+        Assert.Equal(0f, car.brake);
+
+        SettingsWindow.ins.control.value = "SteeringWheel";
+        GameObject wheel = Scenes.Find("Wheel");
+        UICamera.currentCamera = new GameObject("UICam").AddComponent<Camera>();
+        UICamera.currentCamera.transform.position = wheel.transform.position - Vector3.forward;
+        Vector3 c = UICamera.currentCamera.WorldToScreenPoint(wheel.transform.position);
+        x = car.transform.position.x;
+        UICamera.Notify(wheel, "OnPress", true);
+        UICamera.Notify(wheel, "OnDragStart", null);
+        Drag(wheel, new Vector2(c.x - 50f, c.y + 50f));
+        Drag(wheel, new Vector2(c.x + 50f, c.y + 50f));
+        Drag(wheel, new Vector2(c.x + 50f, c.y - 50f));
+        StandIn.Run(1f);
+        Assert.Equal(0.5f, MnInput.ins.horizontal, 3);
+        Assert.True(car.transform.position.x > x);
+        UICamera.Notify(wheel, "OnPress", false);
+        StandIn.Run(3f);
+        Assert.Equal(0f, MnInput.ins.horizontal);
 
         SettingsWindow.ins.control.value = "Hardware";
-        pedals.SetGas(1f);
+        Touch("Gas", true);
         StandIn.Frames(2);
         Assert.Equal(0.5f, MnInput.ins.vertical);
         Assert.Equal(1f, MnInput.ins.jump);
         Assert.Equal(1f, MnArena.ins.myAvatar.racingBody.brake);
-    }
-
-    static UIAxisBinding Bind(string button)
-    {
-        GameObject go = Scenes.Find(button);
-        go.SetActive(false);
-        UIAxisBinding b = go.AddComponent<UIAxisBinding>();
-        b.axisName = "Submit";
-        go.SetActive(true);
-        return b;
     }
 
     static void Press(string axis)
@@ -85,11 +119,10 @@ public class InputTests : GameTest
     }
 
     [Fact]
-    public void NewestBindingOfAnAxisTakesItUntilItCloses()
+    public void NewestBindingOfAnAxisTakesItUntilItClosesCancelGoesBack()
     {
         Boot();
-        UIAxisBinding play = Bind("Play");
-        UIAxisBinding accept = Bind("Accept");
+        UIAxisBinding play = Scenes.Find("Play").GetComponent<UIAxisBinding>();
         Assert.False(play.isFront);
 
         Press("Submit");
@@ -99,5 +132,8 @@ public class InputTests : GameTest
 
         Press("Submit");
         Assert.True(MnUiMain.ins.refMode.activeInHierarchy);
+        Press("Cancel");
+        Assert.True(MnUiMain.ins.refMain.activeSelf);
+        Assert.False(MnUiMain.ins.refModes.activeSelf);
     }
 }

@@ -4,7 +4,8 @@ using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-    public bool isEnabled = true;
+    // As in NGUI: enabled while the component is, and its collider, if it has one.
+    public bool isEnabled { get { Collider c = GetComponent<Collider>(); return enabled && (c == null || c.enabled); } }
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
     void OnClick()
