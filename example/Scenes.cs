@@ -60,7 +60,7 @@ public static class Scenes
         popup.window = Go("Popup", ui, false);
         popup.headerLabel = Label(popup.window, "Header");
         popup.infoLabel = Label(popup.window, "Info");
-        popup.acceptLabel = Label(Button(popup.window, "Accept", popup.Accept), "Label");
+        popup.acceptLabel = Label(Button(popup.window, "Accept", popup.Accept), "Label", Localization.Get("Accept"));
         Button(popup.window, "Cancel", popup.Cancel);
 
         GameObject g = main.refGeneral = Go("General", ui);
@@ -83,6 +83,15 @@ public static class Scenes
         Button(mn, "Leaderboard", h.LeaderboardButton);
         Button(mn, "OtherGames", h.OtherGamesButton);
         Button(mn, "Quit", UIHelper.QuitButton);
+        // The hints slide in from the right, one after another.
+        TextSlider hints = Add<TextSlider>(mn, "Hints");
+        hints.spawnLocation = 800f;
+        hints.prefab = Prefab("Hint");
+        hints.prefab.AddComponent<UILabel>();
+        TweenPosition slide = hints.prefab.AddComponent<TweenPosition>();
+        slide.from = new Vector3(800f, 0f, 0f);
+        slide.to = new Vector3(-800f, 0f, 0f);
+        slide.duration = 4f;
 
         Settings(main.refSettings = Go("Settings", ui), h);
 
@@ -254,12 +263,19 @@ public static class Scenes
         garage.garageCam.AddComponent<Camera>();
         GameObject car = Go("Car", scene);
         car.AddComponent<RacingBody>().gearInfos = Gears();
-        car.AddComponent<RotateTarget>();
+        RotateTarget turn = car.AddComponent<RotateTarget>();
+        turn.autoSpeed = new Vector3(0f, 0.3f, 0f);
+        turn.min = new Vector2(0f, -180f);
+        turn.max = new Vector2(0f, 180f);
         garage.builderAll = Add<BuilderAll>(car, "Builder");
 
         GameObject ui = Root("GarageUI", false);
         MnUiGarage u = ui.AddComponent<MnUiGarage>();
         UIHelper h = ui.AddComponent<UIHelper>();
+        // Dragging on the screen behind the buttons turns the car.
+        DragRotateObject drag = Add<DragRotateObject>(ui, "DragArea");
+        drag.target = turn;
+        Box(drag.gameObject, true, new Vector3(1280f, 720f, 1f));
         u.selectButton = Button(ui, "Select", h.SelectButton).AddComponent<BoxCollider>();
         u.coinPriceObj = Go("Price", ui);
         u.coinPriceLabel = Label(u.coinPriceObj, "Value");
@@ -439,10 +455,23 @@ public static class Scenes
         GameObject rig = Root("CamRig", false);
         rig.AddComponent<FollowFirst>();
         GameObject cam = Root("MainCamera", false);
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
         cam.AddComponent<MnMainCam>().cams = new[] { Go("Near", rig, true, 0f, 2f, -5f).transform, Go("Far", rig, true, 0f, 4f, -9f).transform };
         cam.AddComponent<MnEffectsCam>().point3D = Go("Point3D", cam, true, 0f, 0f, 5f).transform;
+        // The lens eases back and yaws with the acceleration of the rig, which keeps level with the leading car in z.
+        GameObject lens = Go("Camera", cam);
+        lens.tag = "MainCamera";
+        lens.AddComponent<Camera>();
+        SpeedEffect speedFx = lens.AddComponent<SpeedEffect>();
+        speedFx.transEx = rig.AddComponent<TransformEx>();
+        speedFx.transDef = lens.AddComponent<DefaultTransform>();
+        speedFx.lerpMult = 2f;
+        speedFx.speedMultiplier = new Vector3(0.01f, 0f, -0.2f);
+        speedFx.zRange = new Vector2(-0.5f, 0.3f);
+        // The scene's build index tells the night highway from the day one.
+        int night = MnLoader.loadedLevel == 5 ? 1 : 0;
+        if (!weathers[night])
+            weathers[night] = Weather(night == 1);
+        Root("RenderSettings", false).AddComponent<MnRenderSettings>().assetWheather = weathers[night];
 
         GameObject round = Root("Round", false);
         round.AddComponent<MnRound>();
@@ -454,6 +483,29 @@ public static class Scenes
         round.AddComponent<MnRoad>().prefabs = new[] { road, road, road, road, road, road, road, road };
         round.AddComponent<MnSceneAudio>();
         Wake();
+    }
+
+    // Day: bright ambient, thin fog and a clear sky; night: dark ambient, denser fog and rain on the camera.
+    static readonly AssetWheather[] weathers = new AssetWheather[2];
+
+    static AssetWheather Weather(bool night)
+    {
+        AssetWheather w = Prefab(night ? "Night" : "Day").AddComponent<AssetWheather>();
+        w.emission = night ? 1f : 0f;
+        w.ambientColor = night ? new Color(0.1f, 0.1f, 0.2f) : new Color(0.8f, 0.8f, 0.75f);
+        w.ambientIntensity = night ? 0.4f : 1f;
+        w.fogColor = night ? new Color(0.05f, 0.05f, 0.1f) : new Color(0.75f, 0.8f, 0.85f);
+        w.fogDensity = night ? 0.02f : 0.004f;
+        AssetWheatherEffect effect = Prefab(night ? "Rain" : "Clear").AddComponent<AssetWheatherEffect>();
+        if (night)
+        {
+            effect.effect2D = Prefab("RainDrops");
+            effect.effect3D = Prefab("RainFall");
+            effect.effectFX = Prefab("RainSound");
+            effect.effectFX.AddComponent<AudioSource>();
+        }
+        w.wheatherEffects = new[] { effect };
+        return w;
     }
 
     static FillMeter Meter(GameObject parent, string name)

@@ -53,6 +53,11 @@ public class MnQuality : Singleton<MnQuality> {
         AutoQuality();
     }
 
+    // The level the player chose once set ("QualitySet"), else the device's level.
+    void Start() {
+        SetQualityLevelNow(PlayerPrefs.GetInt("QualitySet", 0) == 1 ? GetQualityLevel(Singleton<MnPlayer>.ins.playerSave.quality) : autoLevel);
+    }
+
     void AutoQuality() {
         GetInfo();
         GetScore();

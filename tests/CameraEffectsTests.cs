@@ -16,7 +16,10 @@ public class CameraEffectsTests : RaceTest
 
         Pedals.SetGas(1f);
         MnInput.ins.SetHorizontal(0.5f);
-        StandIn.Run(3f);
+        Transform lens = Camera.main.transform;
+        StandIn.Run(1f);
+        Assert.True(lens.localPosition.z < -0.3f);
+        StandIn.Run(2f);
         Assert.Equal(4f, cam.position.y, 1);
         Assert.InRange(cam.position.z, Car.transform.position.z - 10f, Car.transform.position.z - 9f);
         Assert.True(body.body.localEulerAngles.x > 350f);
@@ -26,8 +29,26 @@ public class CameraEffectsTests : RaceTest
         MnInput.ins.SetHorizontal(0f);
         MnInput.ins.SetJump(1f);
         StandIn.Run(1f);
+        Assert.True(lens.localPosition.z > 0.2f);
         Assert.True(body.backLights[1].activeSelf);
         Assert.InRange(body.body.localEulerAngles.x, 0.5f, 1f);
+    }
+
+    [Fact]
+    public void ANightRaceIsDarkerAndFoggierThanADayRaceAndRainsOnTheCamera()
+    {
+        Menu();
+        Career("Level1");
+        Color day = RenderSettings.ambientLight;
+        float fog = RenderSettings.fogDensity;
+        Assert.Null(MnEffectsCam.ins.GetComponentInChildren<AudioSource>());
+        Click("PauseButton");
+        Click("PauseHome");
+        Assert.True(StandIn.RunUntil(() => !MnLoader.ins.enabled && MnGarage.ins, 10f));
+        Player.levelSave.unlocked = new[] { true, true };
+        Career("Level2");
+        Assert.True(RenderSettings.ambientLight.r < day.r && RenderSettings.fogDensity > fog);
+        Assert.NotNull(MnEffectsCam.ins.GetComponentInChildren<AudioSource>());
     }
 
     [Fact]

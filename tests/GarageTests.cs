@@ -90,6 +90,27 @@ public class GarageTests : GameTest
     }
 
     [Fact]
+    public void TheMenuCarTurnsByItselfAndADragInTheGarageTurnsItWhileHeld()
+    {
+        Menu();
+        Transform car = MnGarage.ins.builderAll.transform.parent;
+        float y = car.localEulerAngles.y;
+        StandIn.Run(2f);
+        Assert.InRange(Mathf.DeltaAngle(y, car.localEulerAngles.y), 10f, 20f);
+
+        Click("Garage");
+        GameObject area = Object.FindObjectOfType<DragRotateObject>().gameObject;
+        UICamera.Notify(area, "OnPress", true);
+        UICamera.Notify(area, "OnDrag", new Vector2(-100f, 0f));
+        y = car.localEulerAngles.y;
+        StandIn.Run(3f);
+        Assert.InRange(Mathf.DeltaAngle(y, car.localEulerAngles.y), -55f, -35f);
+        y = car.localEulerAngles.y;
+        StandIn.Run(2f);
+        Assert.Equal(y, car.localEulerAngles.y, 0);
+    }
+
+    [Fact]
     public void GiftBodyStaysLockedUntilItsLevelAndALegendNeedsTheCash()
     {
         Menu();

@@ -7,7 +7,7 @@ public class SceneComponentTests : GameTest
 {
     static void Endless()
     {
-        Random.InitState(3);
+        Random.InitState(5);
         Click("Play");
         Click("Endless");
         Click("Highway");

@@ -50,6 +50,7 @@ public class SettingsTests : GameTest
     public void RaisingQualityAboveTheDeviceAsksFirstAndLoweringAppliesAtOnce()
     {
         Menu();
+        Assert.Equal(MnQuality.ins.autoLevel, QualitySettings.GetQualityLevel());
         MnQuality.ins.autoLevel = 0;
         Click("Settings");
         W.quality.value = "Medium";
@@ -68,6 +69,10 @@ public class SettingsTests : GameTest
         Assert.False(MnPopup.ins.window.activeSelf);
         Assert.Equal(0, QualitySettings.GetQualityLevel());
         Assert.Equal("Low", MnPlayer.Read<PlayerSave>("player").quality);
+
+        StandIn.Reset();
+        Menu();
+        Assert.Equal(0, QualitySettings.GetQualityLevel());
     }
 
     [Fact]

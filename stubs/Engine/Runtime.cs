@@ -114,6 +114,7 @@ namespace UnityEngine
             Input.axes.Clear();
             Input.acceleration = Vector3.zero;
             Application.systemLanguage = SystemLanguage.English;
+            QualitySettings.SetQualityLevel(3);
             PlayerPrefs.data = null;
         }
 
