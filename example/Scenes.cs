@@ -22,6 +22,9 @@ public static class Scenes
         StandIn.RegisterScene(3, "Start", Menu);
         StandIn.RegisterScene(4, "HighwayDay", Race);
         StandIn.RegisterScene(5, "HighwayNight", Race);
+        // The project's collision matrix: traffic sensors (layer 8) see cars and barriers, not triggers (2) or other sensors.
+        Physics.IgnoreLayerCollision(8, 8);
+        Physics.IgnoreLayerCollision(8, 2);
     }
 
     static void Boot()
@@ -346,11 +349,18 @@ public static class Scenes
         // and OnDestroy reach it.
         GameObject world = Root("World", false);
         world.AddComponent<MnWorld>();
-        MultiSpawner spawner = Add<MultiSpawner>(world, "Spawner");
+        // The cars start side by side in the right-hand lanes, 3 apart as the lanes are.
+        GridSpawner spawner = Go("Spawner", world, true, 1.5f).AddComponent<GridSpawner>();
+        spawner.grid = spawner.gameObject.AddComponent<UIGrid>();
+        spawner.grid.cellWidth = 3f;
+        // Lanes lie 3 apart, the traffic car's side sensors' offset; in multiplayer they carry the traffic.
         TrafficLane[] lanes = new TrafficLane[4];
-        float[] x = { -5f, -2f, 2f, 5f };
+        float[] x = { -4.5f, -1.5f, 1.5f, 4.5f };
         for (int i = 0; i < 4; i++)
+        {
             lanes[i] = Go("Lane" + i, world, true, x[i]).AddComponent<TrafficLane>();
+            lanes[i].speed = new Vector3(0f, 0f, 2.5f);
+        }
 
         GameObject hud = Root("HUD", false);
         MnUiControl control = hud.AddComponent<MnUiControl>();
@@ -366,6 +376,7 @@ public static class Scenes
         ug.slowMo = Meter(game, "SlowMo");
         ug.nosMeter = Meter(game, "NosMeter");
         ug.distanceColor = new[] { new Color(0.27f, 0.48f, 0.07f), new Color(0.8f, 0.1f, 0.1f) };
+        ug.distance.label.color = ug.distance.fill.color = ug.distanceColor[0];
         ug.speed100 = Go("Speed100", game, false);
         ug.missObj = Go("Miss", game, false);
         ug.missLabel = Label(ug.missObj, "Value");
@@ -422,7 +433,8 @@ public static class Scenes
         GameObject maker = Root("RoadMaker", false);
         maker.AddComponent<FollowFirst>();
         maker.AddComponent<Rigidbody>().isKinematic = true;
-        Box(maker, true, new Vector3(20f, 4f, 1f)).center = new Vector3(0f, 0f, 100f);
+        // 90 ahead, off the 50-unit piece grid, so the piece it moves is never the one under the car.
+        Box(maker, true, new Vector3(20f, 4f, 1f)).center = new Vector3(0f, 0f, 90f);
         maker.AddComponent<RoadMaker>();
         GameObject end = Root("RoadEnd", false);
         end.AddComponent<FollowLast>();
@@ -479,6 +491,17 @@ public static class Scenes
         a.playerEffects.sparks = new[] { Go("SparkLeft", avatar, false), Go("SparkRight", avatar, false) };
         // The crash box is hidden with the ghost after a continue, so the car passes what it hit.
         GameObject hull = Box(Go("Hull", avatar), false, new Vector3(1.6f, 1.2f, 3.6f)).gameObject;
+        // The car's sides: touching a barrier starts that side's sparks (0 left, 1 right) and leaving it stops them.
+        a.playerEffects.sparkColliders = new Collider[2];
+        for (int i = 0; i < 2; i++)
+        {
+            int side = i;
+            EventPhysics e = Go(i == 0 ? "SideLeft" : "SideRight", avatar, true, i == 0 ? -0.8f : 0.8f).AddComponent<EventPhysics>();
+            a.playerEffects.sparkColliders[i] = Box(e.gameObject, true, new Vector3(0.1f, 1f, 3.6f));
+            e.otherName = "Barrier";
+            e.onEnter.AddListener(() => a.SetSparkActive(side));
+            e.onExit.AddListener(() => a.SetSparkDective(side));
+        }
         avatar.AddComponent<WorldMove>();
         avatar.AddComponent<EventSingle>().onStart.AddListener(hud.True);
         GameObject builder = Go("Builder", avatar);
@@ -513,6 +536,10 @@ public static class Scenes
         road = Prefab("Road");
         road.AddComponent<Road>().lenght = 50f;
         Box(Go("RoadBorder", road, true, 0f, 0f, 50f), true, new Vector3(20f, 2f, 1f));
+        // The edges and the mid barrier, seen by the traffic's side sensors and the car's sides.
+        Box(Go("Barrier", road, true, -7f, 0f, 25f), false, new Vector3(1f, 2f, 50f));
+        Box(Go("Barrier", road, true, 7f, 0f, 25f), false, new Vector3(1f, 2f, 50f));
+        Box(Go("Barrier", road, true, 0f, 0f, 25f), false, new Vector3(1.2f, 2f, 50f)).gameObject.AddComponent<MidBarrier>();
 
         police = Prefab("PoliceCar");
         Box(Go("Body", police), false, new Vector3(1.6f, 1.2f, 3.6f));
@@ -537,11 +564,15 @@ public static class Scenes
         asset.assetName = "Van";
         asset.spawnRate = 100;
         TrafficCar t = car.AddComponent<TrafficCar>();
+        // Speeds as km/h / 10 (applied x 0.5, shown x 20): 45-60 km/h cruise, 35 behind a car.
+        t.minSpeed = 3.5f;
+        t.defSpeed = 4.5f;
+        t.maxSpeed = 6f;
         t.rigid = car.AddComponent<Rigidbody>();
         GameObject body = Go("TrafficCar", car);
         Box(body, false, new Vector3(1.6f, 1.4f, 4f));
         body.AddComponent<EventCall>().onCall.AddListener(t.SetWarning);
-        t.colAvoid = new[] { Counter(car, "Front", 0f, 4f), Counter(car, "Left", -3f, 0f), Counter(car, "Right", 3f, 0f) };
+        t.colAvoid = new[] { Counter(car, "Front", 0f, 4f, 1.5f), Counter(car, "Left", -3f, 0f, 2f), Counter(car, "Right", 3f, 0f, 2f) };
         t.frontLight = Go("FrontLight", car);
         t.backLight = Go("BackLight", car);
         t.brakeLight = Go("BrakeLight", car, false);
@@ -636,10 +667,12 @@ public static class Scenes
         return go;
     }
 
-    static ColliderCounter Counter(GameObject car, string name, float x, float z)
+    // A traffic sensor: the front one sees its own lane; the side ones reach the mid barrier from the inner lanes.
+    static ColliderCounter Counter(GameObject car, string name, float x, float z, float width)
     {
         GameObject go = Go(name, car, true, x, 0f, z);
-        Box(go, true, new Vector3(1.5f, 1f, 4f));
+        Box(go, true, new Vector3(width, 1f, 4f));
+        go.layer = 8;
         return go.AddComponent<ColliderCounter>();
     }
 
@@ -657,6 +690,9 @@ public static class Scenes
         BoxCollider box = go.AddComponent<BoxCollider>();
         box.isTrigger = trigger;
         box.size = size;
+        // Triggers are on the engine's "Ignore Raycast" layer, which the traffic sensors ignore.
+        if (trigger)
+            go.layer = 2;
         return box;
     }
 

@@ -8,10 +8,10 @@ public class MidBarrier : MonoBehaviour
 		col = GetComponent<Collider>();
 	}
 	
-	private void OnEnable () 
+	private void Update () 
 	{
-		// The collider is on only in reverse mode. This is checked each time the barrier is
-		// enabled.
+		// The collider is on only in reverse mode. This is checked every frame, as a race sets
+		// its direction only when its round starts, after the first pieces are laid.
 		col.enabled = MnRound.isReverse;	
 	}
 }

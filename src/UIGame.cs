@@ -47,8 +47,8 @@ public class UIGame : Singleton<UIGame>
 		// The meter fills by the ratio to maxSpeed; with nos the ratio can go past 1.
 		speed.Fill (spd / Singleton<MnArena>.ins.myAvatar.racingBody.maxSpeed);
 
-		// Doubled for display; 50 m/s shows as 100.
-		spd = spd * 2f;
+		// Shown as km/h at x 20, as the score screen's top speed; 5 units/s shows as 100.
+		spd = spd * 20f;
 
 		speed.label.text = spd.ToString ("F0");
 
@@ -78,6 +78,11 @@ public class UIGame : Singleton<UIGame>
 
 	void Distance ()
 	{
+		// The gap to the rival in metres: z x 0.01 km, as MnMission counts distance.
+		foreach (OnlineAvatar rival in Singleton<MnRound>.ins.onlineAvatarsDistance)
+			if (rival != Singleton<MnArena>.ins.myAvatar)
+				dist = (Singleton<MnArena>.ins.myAvatar.transform.localPosition.z - rival.transform.localPosition.z) * 10f;
+
 		// The sign decides the colour: positive is green, negative red. The shown value is the
 		// absolute distance.
 		DistanceColor (dist);

@@ -54,7 +54,18 @@ public class ArenaTests : GameTest
         Assert.Equal(0, Player.playerSave.cash);
         Assert.Equal(2, MnRound.ins.onlineAvatarsDistance.Count);
 
+        OnlineAvatar me = MnArena.ins.myAvatar, rival = MnRound.ins.onlineAvatarsDistance.Find(a => a != me);
+        Assert.Equal(3f, rival.transform.position.x - me.transform.position.x, 3);
         Object.FindObjectOfType<InputCor>().SetGas(1f);
+        StandIn.Run(10f);
+        float gap = (me.transform.localPosition.z - rival.transform.localPosition.z) * 0.01f;
+        Assert.Equal(gap, float.Parse(UIGame.ins.distance.label.text), 1);
+        Assert.True(gap > 0.2f);
+        Assert.Equal(UIGame.ins.distanceColor[0], UIGame.ins.distance.label.color);
+        rival.transform.position += new Vector3(0f, 0f, 100f);
+        StandIn.Frame();
+        Assert.Equal(UIGame.ins.distanceColor[1], UIGame.ins.distance.label.color);
+        rival.transform.position -= new Vector3(0f, 0f, 100f);
         Assert.True(StandIn.RunUntil(Scored, 120f));
         Assert.Equal("1000", MnUiScore.ins.missionPrizeLb.text);
         Assert.Equal(int.Parse(MnUiScore.ins.totalPrizeLb.text), Player.playerSave.cash);

@@ -43,7 +43,7 @@ public class CameraEffectsTests : RaceTest
         StandIn.Run(8f);
         Assert.Equal(car.gearInfos.Length - 1, car.curGear);
         Assert.Equal(start + 20, puff.emitted);
-        Assert.Equal("9", UIGame.ins.speed.label.text);
+        Assert.Equal("90", UIGame.ins.speed.label.text);
 
         Pedals.SetGas(0f);
         StandIn.Run(12f);

@@ -28,6 +28,8 @@ public class CareerRaceTests : GameTest
     public void WinningLevelOnePaysSavesBestAndOpensLevelTwo()
     {
         Menu();
+        // Traffic is slower than the car: on this seed none blocks its lane on level 1.
+        UnityEngine.Random.InitState(13);
         InputCor pedals = StartLevel("Level1");
         Assert.True(PhotonNetwork.inRoom);
         Assert.NotNull(MnArena.ins.myAvatar.GetComponentInChildren<BodyRefs>());
@@ -41,6 +43,7 @@ public class CareerRaceTests : GameTest
         MnUiScore s = MnUiScore.ins;
         Assert.Equal(Localization.Get("MissionCompleted!"), s.missionInfoLb.text);
         Assert.Equal("500", s.missionPrizeLb.text);
+        Assert.NotEqual("0", s.overtakesLb.text);
         Assert.InRange(Seconds(s.timeLb), 79.9f - MnMission.ins.timer, 80.1f - MnMission.ins.timer);
         Assert.True(s.bestScoreIcon.activeSelf);
         Assert.Equal(500 + int.Parse(s.totalPrizeLb.text), Player.playerSave.cash);

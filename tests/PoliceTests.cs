@@ -41,15 +41,16 @@ public class PoliceTests : RaceTest
     [Fact]
     public void StandingStillNearMissesAreNotCountedAndThePoliceCatchesUpAsTimeRunsOut()
     {
+        // Oncoming traffic reaches the standing car after 20 s; on this seed one passes it before the end.
+        Random.InitState(3);
         PoliceLevel();
         Transform police = Object.FindObjectOfType<PoliceLevel>().transform;
         float start = police.position.z;
         AudioSource whoosh = NearColliders.ins.audiosource.source;
-        Assert.True(StandIn.RunUntil(() => whoosh.isPlaying, 20f));
-        Assert.Equal("", MnUiControl.ins.nearMissLabel.text);
-
-        Assert.True(StandIn.RunUntil(() => MnUiControl.ins.timerLabel.text == "20.0", 20f));
+        Assert.True(StandIn.RunUntil(() => MnUiControl.ins.timerLabel.text == "20.0", 25f));
         Assert.Equal((start + Car.transform.position.z - 0.6f) / 2f, police.position.z, 1);
+        Assert.True(StandIn.RunUntil(() => whoosh.isPlaying, 15f));
+        Assert.Equal("", MnUiControl.ins.nearMissLabel.text);
         Assert.True(StandIn.RunUntil(() => MnArena.ins.isFinished, 21f));
         Assert.Equal(Car.transform.position.z - 0.6f, police.position.z, 2);
         Assert.Equal("0.0 KM", MnUiControl.ins.policeDistanceLb.text);

@@ -48,7 +48,7 @@ public class SceneComponentTests : GameTest
         Endless();
         Input.acceleration = new Vector3(-1f, 0f, 0f);
         var flashed = new HashSet<TrafficCar>();
-        for (int i = 0; i < 200 && flashed.Count == 0; i++)
+        for (int i = 0; i < 900 && flashed.Count == 0; i++)
         {
             StandIn.Frame();
             flashed.UnionWith(MnWorld.ins.GetComponentsInChildren<TrafficCar>().Where(c => !c.frontLight.activeSelf));

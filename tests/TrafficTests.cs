@@ -103,6 +103,25 @@ public class TrafficTests : RaceTest
         Assert.True(Score.refScorePanel.activeSelf);
     }
 
+    static bool Ahead(Transform car, Vector3 other)
+    {
+        Vector3 d = car.InverseTransformDirection(other - car.position);
+        return Mathf.Abs(d.x) < 1.6f && d.z > 0f && d.z < 8.5f;
+    }
+
+    [Fact]
+    public void ScrapingTheRoadEdgeShowsThatSidesSparksUntilItLeaves()
+    {
+        Menu();
+        Endless();
+        GameObject[] sparks = Car.playerEffects.sparks;
+        MnInput.ins.SetHorizontal(1f);
+        Assert.True(StandIn.RunUntil(() => sparks[1].activeSelf, 15f));
+        Assert.False(sparks[0].activeSelf);
+        MnInput.ins.SetHorizontal(-1f);
+        Assert.True(StandIn.RunUntil(() => !sparks[1].activeSelf, 5f));
+    }
+
     [Fact]
     public void TheRoadIsLaidAheadOfTheCarAsItDrives()
     {
@@ -110,12 +129,22 @@ public class TrafficTests : RaceTest
         Menu();
         Endless();
         Pedals.SetGas(1f);
+        // The car passes through the (slower) traffic, as after a continue.
+        Car.GetComponent<GhostEffect>().SetGhostTime(90f);
         for (int i = 0; i < 16; i++)
         {
             StandIn.Run(5f);
             float z = Car.transform.localPosition.z;
             Assert.Contains(MnRoad.ins.pool, r => r.activeSelf && r.transform.localPosition.z <= z && z < r.transform.localPosition.z + 50f);
             Assert.Contains(MnRoad.ins.pool, r => r.activeSelf && r.transform.localPosition.z > z + 100f);
+            // Traffic keeps to the road and brakes only behind another car.
+            TrafficCar[] cars = MnWorld.ins.GetComponentsInChildren<TrafficCar>();
+            foreach (TrafficCar c in cars)
+            {
+                Assert.InRange(c.transform.position.x, -4.6f, 4.6f);
+                if (c.brakeLight.activeSelf)
+                    Assert.Contains(cars, o => o != c && Ahead(c.transform, o.transform.position));
+            }
         }
         Assert.True(Car.transform.localPosition.z > 300f);
         Assert.False(MnArena.ins.isFinished);

@@ -66,6 +66,7 @@ namespace UnityEngine
         {
             var go = new GameObject(src.name);
             go.tag = src.tag;
+            go.layer = src.layer;
             go.self = src.self;
             map[src] = go;
             map[src.transform] = go.transform;
@@ -95,6 +96,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool self = true, keep, prefabMark;
         public string tag = "Untagged";
+        public int layer;
         public Transform transform { get; private set; }
 
         public GameObject() : this("New Game Object") { }
@@ -321,6 +323,16 @@ namespace UnityEngine
             }
         }
 
+        // A lambda is how the host's part writes a persistent call with an argument: what it captured from the tree points at the copies.
+        static object Captured(object v, Dictionary<object, object> map, int depth)
+        {
+            if (v == null || !v.GetType().IsDefined(typeof(CompilerGeneratedAttribute), false)) return Value(v, map, depth);
+            object copy = RuntimeHelpers.GetUninitializedObject(v.GetType());
+            foreach (FieldInfo f in v.GetType().GetFields())
+                f.SetValue(copy, Captured(f.GetValue(v), map, depth));
+            return copy;
+        }
+
         static object Value(object v, Dictionary<object, object> map, int depth)
         {
             if (v == null || v is string || v.GetType().IsValueType) return v;
@@ -335,7 +347,10 @@ namespace UnityEngine
             {
                 Delegate r = null;
                 foreach (Delegate x in d.GetInvocationList())
-                    r = Delegate.Combine(r, x.Target != null && map.TryGetValue(x.Target, out object t) ? Delegate.CreateDelegate(x.GetType(), t, x.Method) : x);
+                {
+                    object t = Captured(x.Target, map, depth);
+                    r = Delegate.Combine(r, t != x.Target ? Delegate.CreateDelegate(x.GetType(), t, x.Method) : x);
+                }
                 return r;
             }
             Type type = v.GetType();

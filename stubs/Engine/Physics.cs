@@ -1,4 +1,4 @@
-// Stand-in for the game engine (UnityEngine): plain physics — rigidbodies move by velocity, box overlaps send trigger and collision messages, no response forces.
+// Stand-in for the game engine (UnityEngine): plain physics — rigidbodies move by velocity, box overlaps send trigger and collision messages unless the collision matrix ignores the two layers, no response forces.
 using System;
 using System.Collections.Generic;
 
@@ -81,6 +81,9 @@ namespace UnityEngine
     {
         // Overlapping pairs after the last step, and whether each began as a trigger pair.
         internal static readonly Dictionary<(Collider, Collider), bool> pairs = new Dictionary<(Collider, Collider), bool>();
+        static readonly bool[,] ignored = new bool[32, 32];
+
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignored[layer1, layer2] = ignored[layer2, layer1] = ignore; }
 
         internal static void Step(float dt)
         {
@@ -109,7 +112,7 @@ namespace UnityEngine
                     Rigidbody ra = bodies[i], rb = bodies[j];
                     bool trigger = a.isTrigger || b.isTrigger;
                     // As the engine: a trigger needs a rigidbody on one side, a collision a moving (non-kinematic) one.
-                    if (ra == rb || (trigger ? !ra && !rb : !(ra && !ra.isKinematic) && !(rb && !rb.isKinematic))) continue;
+                    if (ra == rb || ignored[a.gameObject.layer, b.gameObject.layer] || (trigger ? !ra && !rb : !(ra && !ra.isKinematic) && !(rb && !rb.isKinematic))) continue;
                     if (bounds[i].Intersects(bounds[j])) now.Add((a, b));
                 }
             foreach (var pair in new List<(Collider, Collider)>(pairs.Keys))
