@@ -349,13 +349,13 @@ public static class Scenes
         // and OnDestroy reach it.
         GameObject world = Root("World", false);
         world.AddComponent<MnWorld>();
-        // The cars start side by side in the right-hand lanes, 3 apart as the lanes are.
-        GridSpawner spawner = Go("Spawner", world, true, 1.5f).AddComponent<GridSpawner>();
+        // The cars start side by side a lane apart, the first at x 0, where the camera rig and the police car keep to.
+        GridSpawner spawner = Add<GridSpawner>(world, "Spawner");
         spawner.grid = spawner.gameObject.AddComponent<UIGrid>();
         spawner.grid.cellWidth = 3f;
-        // Lanes lie 3 apart, the traffic car's side sensors' offset; in multiplayer they carry the traffic.
+        // Lanes lie 3 apart, the traffic car's side sensors' offset, two each way; in multiplayer they carry the traffic.
         TrafficLane[] lanes = new TrafficLane[4];
-        float[] x = { -4.5f, -1.5f, 1.5f, 4.5f };
+        float[] x = { -6f, -3f, 0f, 3f };
         for (int i = 0; i < 4; i++)
         {
             lanes[i] = Go("Lane" + i, world, true, x[i]).AddComponent<TrafficLane>();
@@ -537,9 +537,9 @@ public static class Scenes
         road.AddComponent<Road>().lenght = 50f;
         Box(Go("RoadBorder", road, true, 0f, 0f, 50f), true, new Vector3(20f, 2f, 1f));
         // The edges and the mid barrier, seen by the traffic's side sensors and the car's sides.
-        Box(Go("Barrier", road, true, -7f, 0f, 25f), false, new Vector3(1f, 2f, 50f));
-        Box(Go("Barrier", road, true, 7f, 0f, 25f), false, new Vector3(1f, 2f, 50f));
-        Box(Go("Barrier", road, true, 0f, 0f, 25f), false, new Vector3(1.2f, 2f, 50f)).gameObject.AddComponent<MidBarrier>();
+        Box(Go("Barrier", road, true, -8.5f, 0f, 25f), false, new Vector3(1f, 2f, 50f));
+        Box(Go("Barrier", road, true, 5.5f, 0f, 25f), false, new Vector3(1f, 2f, 50f));
+        Box(Go("Barrier", road, true, -1.5f, 0f, 25f), false, new Vector3(1.2f, 2f, 50f)).gameObject.AddComponent<MidBarrier>();
 
         police = Prefab("PoliceCar");
         Box(Go("Body", police), false, new Vector3(1.6f, 1.2f, 3.6f));

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -125,9 +126,9 @@ public class TrafficTests : RaceTest
     [Fact]
     public void TheRoadIsLaidAheadOfTheCarAsItDrives()
     {
-        Random.InitState(2);
         Menu();
         Endless();
+        Assert.True(MnRound.isReverse);
         Pedals.SetGas(1f);
         // The car passes through the (slower) traffic, as after a continue.
         Car.GetComponent<GhostEffect>().SetGhostTime(90f);
@@ -137,14 +138,11 @@ public class TrafficTests : RaceTest
             float z = Car.transform.localPosition.z;
             Assert.Contains(MnRoad.ins.pool, r => r.activeSelf && r.transform.localPosition.z <= z && z < r.transform.localPosition.z + 50f);
             Assert.Contains(MnRoad.ins.pool, r => r.activeSelf && r.transform.localPosition.z > z + 100f);
-            // Traffic keeps to the road and brakes only behind another car.
+            // Traffic ahead keeps to its lanes on its side of the barrier, and brakes only behind another car.
             TrafficCar[] cars = MnWorld.ins.GetComponentsInChildren<TrafficCar>();
-            foreach (TrafficCar c in cars)
-            {
-                Assert.InRange(c.transform.position.x, -4.6f, 4.6f);
-                if (c.brakeLight.activeSelf)
-                    Assert.Contains(cars, o => o != c && Ahead(c.transform, o.transform.position));
-            }
+            foreach (TrafficCar c in cars.Where(c => c.transform.position.z > Car.transform.position.z))
+                Assert.InRange(c.transform.position.x, c.transform.eulerAngles.y > 90f ? -6f : 0f, c.transform.eulerAngles.y > 90f ? -3f : 3f);
+            Assert.All(cars.Where(c => c.brakeLight.activeSelf), c => Assert.Contains(cars, o => o != c && Ahead(c.transform, o.transform.position)));
         }
         Assert.True(Car.transform.localPosition.z > 300f);
         Assert.False(MnArena.ins.isFinished);
