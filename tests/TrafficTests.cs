@@ -134,9 +134,9 @@ public class TrafficTests : RaceTest
         Car.GetComponent<GhostEffect>().SetGhostTime(90f);
         for (int i = 0; i < 16; i++)
         {
-            StandIn.Run(5f);
+            // Every frame the car has road under it.
+            Assert.False(StandIn.RunUntil(() => !MnRoad.ins.pool.Any(r => r.activeSelf && r.transform.localPosition.z <= Car.transform.localPosition.z && Car.transform.localPosition.z < r.transform.localPosition.z + 50f), 5f));
             float z = Car.transform.localPosition.z;
-            Assert.Contains(MnRoad.ins.pool, r => r.activeSelf && r.transform.localPosition.z <= z && z < r.transform.localPosition.z + 50f);
             Assert.Contains(MnRoad.ins.pool, r => r.activeSelf && r.transform.localPosition.z > z + 100f);
             // Traffic ahead keeps to its lanes on its side of the barrier, and brakes only behind another car.
             TrafficCar[] cars = MnWorld.ins.GetComponentsInChildren<TrafficCar>();
