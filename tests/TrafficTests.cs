@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -103,19 +104,45 @@ public class TrafficTests : RaceTest
         Assert.True(Score.refScorePanel.activeSelf);
     }
 
+    static bool Ahead(Transform car, Vector3 other)
+    {
+        Vector3 d = car.InverseTransformDirection(other - car.position);
+        return Mathf.Abs(d.x) < 1.6f && d.z > 0f && d.z < 8.5f;
+    }
+
+    [Fact]
+    public void ScrapingTheRoadEdgeShowsThatSidesSparksUntilItLeaves()
+    {
+        Menu();
+        Endless();
+        GameObject[] sparks = Car.playerEffects.sparks;
+        MnInput.ins.SetHorizontal(1f);
+        Assert.True(StandIn.RunUntil(() => sparks[1].activeSelf, 15f));
+        Assert.False(sparks[0].activeSelf);
+        MnInput.ins.SetHorizontal(-1f);
+        Assert.True(StandIn.RunUntil(() => !sparks[1].activeSelf, 5f));
+    }
+
     [Fact]
     public void TheRoadIsLaidAheadOfTheCarAsItDrives()
     {
-        Random.InitState(2);
         Menu();
         Endless();
+        Assert.True(MnRound.isReverse);
         Pedals.SetGas(1f);
+        // The car passes through the (slower) traffic, as after a continue.
+        Car.GetComponent<GhostEffect>().SetGhostTime(90f);
         for (int i = 0; i < 16; i++)
         {
-            StandIn.Run(5f);
+            // Every frame the car has road under it.
+            Assert.False(StandIn.RunUntil(() => !MnRoad.ins.pool.Any(r => r.activeSelf && r.transform.localPosition.z <= Car.transform.localPosition.z && Car.transform.localPosition.z < r.transform.localPosition.z + 50f), 5f));
             float z = Car.transform.localPosition.z;
-            Assert.Contains(MnRoad.ins.pool, r => r.activeSelf && r.transform.localPosition.z <= z && z < r.transform.localPosition.z + 50f);
             Assert.Contains(MnRoad.ins.pool, r => r.activeSelf && r.transform.localPosition.z > z + 100f);
+            // Traffic ahead keeps to its lanes on its side of the barrier, and brakes only behind another car.
+            TrafficCar[] cars = MnWorld.ins.GetComponentsInChildren<TrafficCar>();
+            foreach (TrafficCar c in cars.Where(c => c.transform.position.z > Car.transform.position.z))
+                Assert.InRange(c.transform.position.x, c.transform.eulerAngles.y > 90f ? -6f : 0f, c.transform.eulerAngles.y > 90f ? -3f : 3f);
+            Assert.All(cars.Where(c => c.brakeLight.activeSelf), c => Assert.Contains(cars, o => o != c && Ahead(c.transform, o.transform.position)));
         }
         Assert.True(Car.transform.localPosition.z > 300f);
         Assert.False(MnArena.ins.isFinished);
