@@ -28,12 +28,12 @@ public class CareerRaceTests : GameTest
     public void WinningLevelOnePaysSavesBestAndOpensLevelTwo()
     {
         Menu();
-        // Traffic is slower than the car: on this seed none blocks its lane on level 1.
-        UnityEngine.Random.InitState(13);
         InputCor pedals = StartLevel("Level1");
         Assert.True(PhotonNetwork.inRoom);
         Assert.NotNull(MnArena.ins.myAvatar.GetComponentInChildren<BodyRefs>());
         Assert.True(Scenes.Find("PauseButton").activeInHierarchy);
+        // Traffic is slower than the car: as a ghost it passes what blocks its lane.
+        MnArena.ins.myAvatar.GetComponent<GhostEffect>().SetGhostTime(90f);
         pedals.SetGas(1f);
         StandIn.Run(3f);
         Assert.True(MnArena.ins.myAvatar.transform.localPosition.z > 5f);
