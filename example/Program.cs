@@ -5,7 +5,8 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The start: registers the scenes, loads the first one and plays as a player would. It reads the
-/// main menu, picks career level 1, holds the gas pedal until the score screen shows and reads it.
+/// main menu, picks career level 1, holds the gas pedal, steering round slower traffic with the steer
+/// buttons and the brake pedal, until the score screen shows and reads it.
 /// The game's own log goes to stderr; stdout has what the player reads.
 /// </summary>
 public static class Program
@@ -39,7 +40,7 @@ public static class Program
         StandIn.RunUntil(() => MnArena.ins && MnArena.ins.isStarted && UnityEngine.Object.FindObjectOfType<InputCor>(), 20f);
         Scenes.Find("Gas").SendMessage("OnMouseDown");
         Func<bool> scored = () => MnUiScore.ins.refAlphaButtons.activeSelf;
-        for (int i = 0; i < 60 && !StandIn.RunUntil(scored, 5f); i++)
+        for (int i = 0; i < 60 && !StandIn.RunUntil(() => Dodge() && scored(), 5f); i++)
         {
             if (MnArena.ins.isAction)
                 Say("Time " + MnUiControl.ins.timerLabel.text + "   Speed " + UIGame.ins.speed.label.text + "   Distance " + MnMission.ins.totalDistance.ToString("F2") + " KM");
@@ -53,6 +54,23 @@ public static class Program
         Say("Overtakes   " + s.overtakesLb.text + "   +" + s.overtakesPrizeLb.text);
         Say(s.missionStatusLb.text + "     +" + s.missionPrizeLb.text);
         Say("Score " + s.totalScoreLb.text + "   Cash +" + s.totalPrizeLb.text + (s.bestScoreIcon.activeSelf ? "   New best score!" : ""));
+    }
+
+    static float lane;
+
+    // As a player: a slower car ahead in the lane moves the car a lane over, with the steer buttons held until it is there.
+    static bool Dodge()
+    {
+        Transform car = MnArena.ins.myAvatar.transform;
+        TrafficCar[] traffic = MnWorld.ins.GetComponentsInChildren<TrafficCar>();
+        Func<float, bool> free = x => x >= -6f && x <= 3f && !Array.Exists(traffic, t => Math.Abs(t.transform.position.x - x) < 2f && t.transform.position.z - car.position.z > -5f && t.transform.position.z - car.position.z < 25f);
+        if (!free(lane))
+            lane = free(lane + 3f) ? lane + 3f : free(lane - 3f) ? lane - 3f : lane;
+        bool close = Array.Exists(traffic, t => Math.Abs(t.transform.position.x - car.position.x) < 1.7f && t.transform.position.z - car.position.z > 0f && t.transform.position.z - car.position.z < 5f);
+        Scenes.Find("Brake").SendMessage(close ? "OnMouseDown" : "OnMouseUp");
+        // Each button's release centres the steering, so one release does for both.
+        Scenes.Find(car.position.x < lane - 0.3f ? "Right" : "Left").SendMessage(Math.Abs(car.position.x - lane) > 0.3f ? "OnMouseDown" : "OnMouseUp");
+        return true;
     }
 
     static void Click(string button)
