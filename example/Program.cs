@@ -43,7 +43,7 @@ public static class Program
         for (int i = 0; i < 60 && !StandIn.RunUntil(() => Dodge() && scored(), 5f); i++)
         {
             if (MnArena.ins.isAction)
-                Say("Time " + MnUiControl.ins.timerLabel.text + "   Speed " + UIGame.ins.speed.label.text + "   Distance " + MnMission.ins.totalDistance.ToString("F2") + " KM");
+                Say("Time " + MnUiControl.ins.timerLabel.text + "   Speed " + UIGame.ins.speed.label.text + "   Distance " + MnMission.ins.totalDistance.ToString("F2") + " KM   Near misses " + MnUiControl.ins.nearMissLabel.text);
         }
 
         MnUiScore s = MnUiScore.ins;
