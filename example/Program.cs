@@ -63,10 +63,12 @@ public static class Program
     {
         Transform car = MnArena.ins.myAvatar.transform;
         TrafficCar[] traffic = MnWorld.ins.GetComponentsInChildren<TrafficCar>();
-        Func<float, bool> free = x => x >= -6f && x <= 3f && !Array.Exists(traffic, t => Math.Abs(t.transform.position.x - x) < 2f && t.transform.position.z - car.position.z > -5f && t.transform.position.z - car.position.z < 25f);
+        // Whether a traffic car is within width of x, between from and to units ahead of the car.
+        Func<float, float, float, float, bool> near = (x, width, from, to) => Array.Exists(traffic, t => Math.Abs(t.transform.position.x - x) < width && t.transform.position.z - car.position.z > from && t.transform.position.z - car.position.z < to);
+        Func<float, bool> free = x => x >= -6f && x <= 3f && !near(x, 2f, -5f, 25f);
         if (!free(lane))
             lane = free(lane + 3f) ? lane + 3f : free(lane - 3f) ? lane - 3f : lane;
-        bool close = Array.Exists(traffic, t => Math.Abs(t.transform.position.x - car.position.x) < 1.7f && t.transform.position.z - car.position.z > 0f && t.transform.position.z - car.position.z < 5f);
+        bool close = near(car.position.x, 1.7f, 0f, 5f);
         Scenes.Find("Brake").SendMessage(close ? "OnMouseDown" : "OnMouseUp");
         // Each button's release centres the steering, so one release does for both.
         Scenes.Find(car.position.x < lane - 0.3f ? "Right" : "Left").SendMessage(Math.Abs(car.position.x - lane) > 0.3f ? "OnMouseDown" : "OnMouseUp");
