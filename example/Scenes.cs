@@ -603,6 +603,8 @@ public static class Scenes
         Box(Go("Barrier", road, true, -1.5f, 0f, 25f), false, new Vector3(1.2f, 2f, 50f)).gameObject.AddComponent<MidBarrier>();
 
         police = Prefab("PoliceCar");
+        // Its script moves it, so it is a kinematic body that the car's box isn't pushed out of.
+        police.AddComponent<Rigidbody>().isKinematic = true;
         Box(Go("Body", police), false, new Vector3(1.6f, 1.2f, 3.6f));
     }
 

@@ -51,6 +51,12 @@ public abstract class GameTest : IDisposable
         StandIn.Frame();
     }
 
+    // A touch on a held button, as the engine delivers it to EventMouse.
+    protected static void Touch(string button, bool down)
+    {
+        Scenes.Find(button).SendMessage(down ? "OnMouseDown" : "OnMouseUp");
+    }
+
     protected static MnPlayer Player { get { return MnPlayer.ins; } }
 
     public virtual void Dispose()

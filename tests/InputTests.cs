@@ -44,12 +44,6 @@ public class InputTests : GameTest
         Assert.Equal(0f, car.racingBody.nos);
     }
 
-    // A touch on a held button, as the engine delivers it to EventMouse.
-    static void Touch(string button, bool down)
-    {
-        Scenes.Find(button).SendMessage(down ? "OnMouseDown" : "OnMouseUp");
-    }
-
     static void Drag(GameObject wheel, Vector2 pos)
     {
         UICamera.currentTouch.pos = pos;

@@ -46,6 +46,8 @@ public class SceneComponentTests : GameTest
         SettingsWindow.ins.control.value = "Gyro";
         Click("CloseSettings");
         Endless();
+        // As a ghost after a continue, the car passes the mid barrier into the oncoming lanes.
+        MnArena.ins.myAvatar.GetComponent<GhostEffect>().SetGhostTime(30f);
         Input.acceleration = new Vector3(-1f, 0f, 0f);
         var flashed = new HashSet<TrafficCar>();
         for (int i = 0; i < 900 && flashed.Count == 0; i++)

@@ -37,14 +37,14 @@ public class TrafficTests : RaceTest
 {
     static MnUiScore Score { get { return MnUiScore.ins; } }
 
-    // On the first seed the endless race's coin flip sends the two left lanes' traffic against the car.
-    static void CrashIntoOncomingLane()
+    // Held against the right edge, the car catches a slower car in the outer lane.
+    static void CrashIntoTrafficAtTheRightEdge()
     {
-        Assert.True(MnRound.isReverse);
         Pedals.SetGas(1f);
-        MnInput.ins.SetHorizontal(-0.5f);
-        Assert.True(StandIn.RunUntil(() => Score.refContinuePanel.activeSelf, 20f));
+        Touch("Right", true);
+        Assert.True(StandIn.RunUntil(() => Score.refContinuePanel.activeSelf, 30f));
         Assert.True(MnTime.isPaused);
+        Assert.Equal(4.2f, Car.transform.position.x, 3);
     }
 
     [Fact]
@@ -53,7 +53,7 @@ public class TrafficTests : RaceTest
         Menu();
         Player.playerSave.gold = 1;
         Endless();
-        CrashIntoOncomingLane();
+        CrashIntoTrafficAtTheRightEdge();
         Vector3 car = Car.transform.position;
         StandIn.Run(2f);
         Assert.Equal(car, Car.transform.position);
@@ -63,7 +63,13 @@ public class TrafficTests : RaceTest
         Assert.Equal(0, Player.playerSave.gold);
         Assert.False(Score.refContinuePanel.activeSelf);
         Assert.False(MnTime.isPaused);
-        Assert.True(StandIn.RunUntil(() => MnUiControl.ins.nearMissLabel.text == "1", 5f));
+        // The ghost drops behind the car it hit and steers back, passing it.
+        Touch("Right", false);
+        Touch("Brake", true);
+        Touch("Left", true);
+        StandIn.Run(1f);
+        Touch("Brake", false);
+        Assert.True(StandIn.RunUntil(() => MnUiControl.ins.nearMissLabel.text == "1", 8f));
 
         Assert.True(StandIn.RunUntil(() => MnArena.ins.isFinished, 30f));
         Assert.False(Score.refContinuePanel.activeSelf);
@@ -76,7 +82,7 @@ public class TrafficTests : RaceTest
     {
         Menu();
         Endless();
-        CrashIntoOncomingLane();
+        CrashIntoTrafficAtTheRightEdge();
 
         Click("ContinueYes");
         Assert.Equal(Localization.Get("YouDontHaveEnoughGold"), MnUiMain.ins.popUpLabel.text);
@@ -96,7 +102,7 @@ public class TrafficTests : RaceTest
     {
         Menu();
         Endless();
-        CrashIntoOncomingLane();
+        CrashIntoTrafficAtTheRightEdge();
 
         Click("ContinueNo");
         Assert.True(MnArena.ins.isFinished);
@@ -110,17 +116,44 @@ public class TrafficTests : RaceTest
         return Mathf.Abs(d.x) < 1.6f && d.z > 0f && d.z < 8.5f;
     }
 
+    // Holds a steer button at full gas for 20 s; the car's x stays at least min every frame.
+    static void HoldLeft(float min)
+    {
+        Touch("Gas", true);
+        Touch("Left", true);
+        for (int i = 0; i < 1000; i++)
+        {
+            StandIn.Frame();
+            Assert.True(Car.transform.position.x >= min, "x " + Car.transform.position.x);
+        }
+        Assert.Equal(min, Car.transform.position.x, 3);
+    }
+
     [Fact]
-    public void ScrapingTheRoadEdgeShowsThatSidesSparksUntilItLeaves()
+    public void WithoutOncomingLanesTheCarCrossesToTheLeftEdgeWhichStopsItAndSparksUntilItSteersAway()
+    {
+        Menu();
+        Career("Level1");
+        Assert.False(MnRound.isReverse);
+        // The edge's inner face at -8, less half the car's width.
+        HoldLeft(-7.2f);
+        GameObject[] sparks = Car.playerEffects.sparks;
+        Assert.True(sparks[0].activeSelf);
+        Assert.False(sparks[1].activeSelf);
+        Touch("Left", false);
+        Touch("Right", true);
+        Assert.True(StandIn.RunUntil(() => !sparks[0].activeSelf, 5f));
+    }
+
+    [Fact]
+    public void WithOncomingLanesTheMidBarrierKeepsTheCarOnItsSide()
     {
         Menu();
         Endless();
-        GameObject[] sparks = Car.playerEffects.sparks;
-        MnInput.ins.SetHorizontal(1f);
-        Assert.True(StandIn.RunUntil(() => sparks[1].activeSelf, 15f));
-        Assert.False(sparks[0].activeSelf);
-        MnInput.ins.SetHorizontal(-1f);
-        Assert.True(StandIn.RunUntil(() => !sparks[1].activeSelf, 5f));
+        Assert.True(MnRound.isReverse);
+        // The mid barrier's face at -0.9, less half the car's width.
+        HoldLeft(-0.1f);
+        Assert.True(Car.playerEffects.sparks[0].activeSelf);
     }
 
     [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the game engine (UnityEngine): plain physics — rigidbodies move by velocity, box overlaps send trigger and collision messages unless the collision matrix ignores the two layers, no response forces.
+// Stand-in for the game engine (UnityEngine): plain physics — rigidbodies move by velocity, box overlaps send trigger and collision messages unless the collision matrix ignores the two layers; the one response is a moving body's solid box pushed out of a static solid box, with no other forces.
 using System;
 using System.Collections.Generic;
 
@@ -113,7 +113,9 @@ namespace UnityEngine
                     bool trigger = a.isTrigger || b.isTrigger;
                     // As the engine: a trigger needs a rigidbody on one side, a collision a moving (non-kinematic) one.
                     if (ra == rb || ignored[a.gameObject.layer, b.gameObject.layer] || (trigger ? !ra && !rb : !(ra && !ra.isKinematic) && !(rb && !rb.isKinematic))) continue;
-                    if (bounds[i].Intersects(bounds[j])) now.Add((a, b));
+                    if (!bounds[i].Intersects(bounds[j])) continue;
+                    now.Add((a, b));
+                    if (!trigger && (!ra || !rb)) PushOut(ra ? ra : rb, ra ? a : b, ra ? b : a);
                 }
             foreach (var pair in new List<(Collider, Collider)>(pairs.Keys))
             {
@@ -142,6 +144,29 @@ namespace UnityEngine
                     Send(b, "OnCollisionEnter", Hit(b, a));
                 }
             }
+        }
+
+        // A moving body's solid box leaves a static solid box along the axis where the two overlap least, and stops along it.
+        static void PushOut(Rigidbody body, Collider moving, Collider solid)
+        {
+            Bounds m = moving.bounds, s = solid.bounds;
+            if (!m.Intersects(s)) return;
+            int axis = 0;
+            float push = float.MaxValue;
+            for (int k = 0; k < 3; k++)
+            {
+                float up = s.max[k] - m.min[k], down = m.max[k] - s.min[k];
+                if (Mathf.Min(up, down) < Mathf.Abs(push))
+                {
+                    axis = k;
+                    push = up < down ? up : -down;
+                }
+            }
+            Vector3 d = Vector3.zero, v = body.velocity;
+            d[axis] = push;
+            v[axis] = 0f;
+            body.transform.position += d;
+            body.velocity = v;
         }
 
         static Collision Hit(Collider self, Collider other)
