@@ -116,7 +116,7 @@ public class TrafficTests : RaceTest
         return Mathf.Abs(d.x) < 1.6f && d.z > 0f && d.z < 8.5f;
     }
 
-    // Holds a steer button at full gas for 20 s; the car's x stays at least min every frame.
+    // Holds the Gas and Left buttons for 20 s; the car's x stays at least min every frame and ends there.
     static void HoldLeft(float min)
     {
         Touch("Gas", true);
