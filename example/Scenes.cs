@@ -22,9 +22,12 @@ public static class Scenes
         StandIn.RegisterScene(3, "Start", Menu);
         StandIn.RegisterScene(4, "HighwayDay", Race);
         StandIn.RegisterScene(5, "HighwayNight", Race);
-        // The project's collision matrix: traffic sensors (layer 8) see cars and barriers, not triggers (2) or other sensors.
+        // The project's collision matrix: traffic sensors (layer 8) see cars and barriers, not triggers (2) or other sensors;
+        // the mid barrier (9) meets only the sensors, not the cars' boxes (0) or triggers.
         Physics.IgnoreLayerCollision(8, 8);
         Physics.IgnoreLayerCollision(8, 2);
+        Physics.IgnoreLayerCollision(9, 0);
+        Physics.IgnoreLayerCollision(9, 2);
     }
 
     static void Boot()
@@ -597,10 +600,12 @@ public static class Scenes
         road = Prefab("Road");
         road.AddComponent<Road>().lenght = 50f;
         Box(Go("RoadBorder", road, true, 0f, 0f, 50f), true, new Vector3(20f, 2f, 1f));
-        // The edges and the mid barrier, seen by the traffic's side sensors and the car's sides.
+        // The edges, seen by the traffic's side sensors and the car's sides, and the mid barrier, seen by the sensors alone.
         Box(Go("Barrier", road, true, -8.5f, 0f, 25f), false, new Vector3(1f, 2f, 50f));
         Box(Go("Barrier", road, true, 5.5f, 0f, 25f), false, new Vector3(1f, 2f, 50f));
-        Box(Go("Barrier", road, true, -1.5f, 0f, 25f), false, new Vector3(1.2f, 2f, 50f)).gameObject.AddComponent<MidBarrier>();
+        GameObject mid = Go("Barrier", road, true, -1.5f, 0f, 25f);
+        mid.layer = 9;
+        Box(mid, false, new Vector3(1.2f, 2f, 50f)).gameObject.AddComponent<MidBarrier>();
 
         police = Prefab("PoliceCar");
         // Its script moves it, so it is a kinematic body that the car's box isn't pushed out of.

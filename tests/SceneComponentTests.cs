@@ -37,24 +37,4 @@ public class SceneComponentTests : GameTest
         Assert.Contains(seen, c => !c);
         Assert.All(seen.Where(c => c), c => Assert.True(c.transform.position.z > end.position.z - 32f));
     }
-
-    [Fact]
-    public void OncomingCarInYourLaneFlashesItsHeadlights()
-    {
-        Menu();
-        Click("Settings");
-        SettingsWindow.ins.control.value = "Gyro";
-        Click("CloseSettings");
-        Endless();
-        // As a ghost after a continue, the car passes the mid barrier into the oncoming lanes.
-        MnArena.ins.myAvatar.GetComponent<GhostEffect>().SetGhostTime(30f);
-        Input.acceleration = new Vector3(-1f, 0f, 0f);
-        var flashed = new HashSet<TrafficCar>();
-        for (int i = 0; i < 900 && flashed.Count == 0; i++)
-        {
-            StandIn.Frame();
-            flashed.UnionWith(MnWorld.ins.GetComponentsInChildren<TrafficCar>().Where(c => !c.frontLight.activeSelf));
-        }
-        Assert.Contains(flashed, c => Mathf.Abs(c.transform.eulerAngles.y - 180f) < 1f);
-    }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -146,14 +147,27 @@ public class TrafficTests : RaceTest
     }
 
     [Fact]
-    public void WithOncomingLanesTheMidBarrierKeepsTheCarOnItsSide()
+    public void WithOncomingLanesTheCarCrossesTheMidBarrierAndAnOncomingCarFlashesItsLightsThenItsHitAtLowSpeedIsACrash()
     {
         Menu();
         Endless();
         Assert.True(MnRound.isReverse);
-        // The mid barrier's face at -0.9, less half the car's width.
-        HoldLeft(-0.1f);
-        Assert.True(Car.playerEffects.sparks[0].activeSelf);
+        Touch("Gas", true);
+        Touch("Left", true);
+        // The mid barrier neither stops the car nor sparks on its way to the oncoming lane at -3.
+        Assert.True(StandIn.RunUntil(() => Car.playerEffects.sparks[0].activeSelf || Car.transform.position.x <= -3f, 10f));
+        Assert.False(Car.playerEffects.sparks[0].activeSelf);
+        Touch("Left", false);
+        Touch("Gas", false);
+        Touch("Brake", true);
+        var flashed = new HashSet<TrafficCar>();
+        Assert.True(StandIn.RunUntil(() =>
+        {
+            flashed.UnionWith(MnWorld.ins.GetComponentsInChildren<TrafficCar>().Where(c => !c.frontLight.activeSelf));
+            return Score.refContinuePanel.activeSelf;
+        }, 30f));
+        Assert.Contains(flashed, c => c && Mathf.Abs(c.transform.eulerAngles.y - 180f) < 1f && Mathf.Abs(c.transform.position.x + 3f) < 0.1f);
+        Assert.True(Car.racingBody.velocity.z < 4f);
     }
 
     [Fact]
