@@ -117,27 +117,21 @@ public class TrafficTests : RaceTest
         return Mathf.Abs(d.x) < 1.6f && d.z > 0f && d.z < 8.5f;
     }
 
-    // Holds the Gas and Left buttons for 20 s; the car's x stays at least min every frame and ends there.
-    static void HoldLeft(float min)
-    {
-        Touch("Gas", true);
-        Touch("Left", true);
-        for (int i = 0; i < 1000; i++)
-        {
-            StandIn.Frame();
-            Assert.True(Car.transform.position.x >= min, "x " + Car.transform.position.x);
-        }
-        Assert.Equal(min, Car.transform.position.x, 3);
-    }
-
     [Fact]
     public void WithoutOncomingLanesTheCarCrossesToTheLeftEdgeWhichStopsItAndSparksUntilItSteersAway()
     {
         Menu();
         Career("Level1");
         Assert.False(MnRound.isReverse);
-        // The edge's inner face at -8, less half the car's width.
-        HoldLeft(-7.2f);
+        // Held for 20 s, the car stops at the edge's inner face at -8, less half the car's width.
+        Touch("Gas", true);
+        Touch("Left", true);
+        for (int i = 0; i < 1000; i++)
+        {
+            StandIn.Frame();
+            Assert.True(Car.transform.position.x >= -7.2f, "x " + Car.transform.position.x);
+        }
+        Assert.Equal(-7.2f, Car.transform.position.x, 3);
         GameObject[] sparks = Car.playerEffects.sparks;
         Assert.True(sparks[0].activeSelf);
         Assert.False(sparks[1].activeSelf);
