@@ -520,15 +520,17 @@ public static class Scenes
         w.ambientIntensity = night ? 0.4f : 1f;
         w.fogColor = night ? new Color(0.05f, 0.05f, 0.1f) : new Color(0.75f, 0.8f, 0.85f);
         w.fogDensity = night ? 0.02f : 0.004f;
-        AssetWheatherEffect effect = Prefab(night ? "Rain" : "Clear").AddComponent<AssetWheatherEffect>();
+        // The day has no effects: an empty list, as the engine gives for an unset one.
+        w.wheatherEffects = new AssetWheatherEffect[0];
         if (night)
         {
+            AssetWheatherEffect effect = Prefab("Rain").AddComponent<AssetWheatherEffect>();
             effect.effect2D = Prefab("RainDrops");
             effect.effect3D = Prefab("RainFall");
             effect.effectFX = Prefab("RainSound");
             effect.effectFX.AddComponent<AudioSource>();
+            w.wheatherEffects = new[] { effect };
         }
-        w.wheatherEffects = new[] { effect };
         return w;
     }
 

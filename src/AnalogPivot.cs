@@ -15,7 +15,7 @@ public class AnalogPivot : MonoBehaviour {
     public void SetValue(float value)
     {
         curValue = value;
-        curRatio = Mathf.Clamp01(curValue / valueRange.y);
+        curRatio = Mathf.Clamp01((curValue - valueRange.x) / (valueRange.y - valueRange.x));
 
         SetAngle();
     }
@@ -23,7 +23,7 @@ public class AnalogPivot : MonoBehaviour {
     public void SetRatio(float value)
     {
         curRatio = value;
-        curValue = curRatio * valueRange.y;
+        curValue = valueRange.x + curRatio * (valueRange.y - valueRange.x);
 
         SetAngle();
     }

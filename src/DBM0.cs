@@ -47,8 +47,10 @@ public class DBM0 : ScriptableObject
 
     public AssetMainM GetByIndex(int index)
     {
-        // Wraps forward: with 3 assets, index 4 becomes 1.
-        index %= assets.Length;
+        // Wraps both ways: with 3 assets, index 4 becomes 1 and -1 becomes 2. An empty list is
+        // not wrapped, and Get gives a default entry.
+        if (assets.Length > 0)
+            index = (index % assets.Length + assets.Length) % assets.Length;
         curIndex = index;
 
         return assets.Get(curIndex);

@@ -88,8 +88,10 @@ public class DBS0 : ScriptableObject
 
     public AssetMainS GetByIndex(int index)
     {
-        // Wraps forward: with 3 assets, index 4 becomes 1.
-        index %= assets.Length;
+        // Wraps both ways: with 3 assets, index 4 becomes 1 and -1 becomes 2. An empty list is
+        // not wrapped, and Get gives a default entry.
+        if (assets.Length > 0)
+            index = (index % assets.Length + assets.Length) % assets.Length;
         curIndex = index;
 
         return assets.Get(curIndex);

@@ -72,7 +72,7 @@ public class FollowerCam : MonoBehaviour
             float wantedHeight = target.eulerAngles.x + height;
 
             float currentHeight = transform.eulerAngles.x;
-            currentHeight = Mathf.LerpAngle(currentHeight, wantedHeight, rotationDamping * MnTime.unscaledDeltaTime);
+            currentHeight = Mathf.LerpAngle(currentHeight, wantedHeight, heightDamping * MnTime.unscaledDeltaTime);
 
             float wantedRotationAngle = rotationVector.y;
             float currentRotationAngle = transform.eulerAngles.y;

@@ -14,6 +14,7 @@ public class GhostEffect : MonoBehaviour
 	/// </summary>
 	public void SetGhostTime(float value)
 	{
+		CancelInvoke("SetVisible");
 		SetVisible(false);
 		Invoke("SetVisible", value);
 	}
@@ -39,6 +40,7 @@ public class GhostEffect : MonoBehaviour
 		}
 		else
 		{
+			CancelInvoke("Toggle");
 			InvokeRepeating("Toggle", toggleTime, toggleTime);
 		}
 

@@ -132,7 +132,7 @@ public class MenuRefs : MonoBehaviour
 
 		foreach (UITweener t in tweensInverse) 
 		{
-			t.SetCurrentValueToStart();
+			t.SetCurrentValueToEnd();
 		}
 		
 		foreach (UIAxisBinding bind in binds) 

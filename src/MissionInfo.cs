@@ -26,7 +26,7 @@ public class MissionInfo
 		{
 			if (checkPoints.Length > 0)
 			{
-				return checkPoints[MnMission.ins.targetInfo.checkPoints.Length - 1].distance;
+				return checkPoints[checkPoints.Length - 1].distance;
 			}
 			else
 			{

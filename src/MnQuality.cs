@@ -27,7 +27,11 @@ public class MnQuality : Singleton<MnQuality> {
     };
     public float[] scores {
         get {
+#if UNITY_IOS
+            return iosScores;
+#else
             return defaultScores;
+#endif
         }
     }
 

@@ -38,9 +38,8 @@ public class MnRenderSettings : Singleton<MnRenderSettings>
 		// Weather effects need MnEffectsCam. Without it only the render settings are applied.
 		if (Singleton<MnEffectsCam>.ins == null)
 		return;
-		if (assetWheather.wheatherEffects == null)
+		if (assetWheather.wheatherEffects == null || assetWheather.wheatherEffects.Length == 0)
 		return;
-		// A null effects array ends the method, but an empty array is not checked for.
 		AssetWheatherEffect awe = assetWheather.wheatherEffects[Random.Range(0, assetWheather.wheatherEffects.Length)];
 		if (awe.effectFX != null)
 		Singleton<MnEffectsCam>.ins.Set2DSound(awe.effectFX);

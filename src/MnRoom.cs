@@ -31,7 +31,6 @@ public class MnRoom : Singleton<MnRoom> {
     }
 
     public void PlayerDisconnected(PhotonPlayer photonPlayer) {
-        UpdatePlayers();
         if (MnPhoton.ins.isLocked) {
             if (PhotonNetwork.player == photonPlayer) {
                 MnArena.ins.RoundEnded(false);
@@ -41,7 +40,10 @@ public class MnRoom : Singleton<MnRoom> {
                 }
             }
             Destroy(MnArena.ins.onlineAvatars[photonPlayer.ID].gameObject);
+            // Emptied now, as the destroy waits for the frame's end, so the lists leave it out.
+            MnArena.ins.onlineAvatars[photonPlayer.ID] = null;
         }
+        UpdatePlayers();
     }
 
     public void UpdatePlayers() {

@@ -42,10 +42,6 @@ public class OnlineAvatar : Photon.MonoBehaviour {
         racingBody.brake = MnInput.ins.jump;
         racingBody.nos = MnInput.ins.fires[3];
 
-        // Active nitro replaces the gas value.
-        if (racingBody.nos > 0)
-            racingBody.gas = racingBody.nos;
-
         if (racingBody.nos > 0) {
             if (MnArena.ins.isAction && MnAssets.ins.tempCarSave.curNos > 0) {
                 // Drains 0.1 per second of scaled time and nothing while paused. Going below zero
@@ -59,6 +55,10 @@ public class OnlineAvatar : Photon.MonoBehaviour {
                 racingBody.nos = 0;
             }
         }
+
+        // Active nitro replaces the gas value.
+        if (racingBody.nos > 0)
+            racingBody.gas = racingBody.nos;
     }
 
     public void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info) {

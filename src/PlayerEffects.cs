@@ -41,7 +41,7 @@ public class PlayerEffects : MonoBehaviour
 
         if (c.name == "TrafficCar")
         {
-            if (racingCar.velocity.z > 4f || Mathf.Abs(c.transform.eulerAngles.y)>90f)
+            if (racingCar.velocity.z > 4f || Mathf.Abs(Mathf.DeltaAngle(0f, c.transform.eulerAngles.y))>90f)
             {
                 racingCar.effectsAudio.CrashSound();
 

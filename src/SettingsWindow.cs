@@ -117,8 +117,7 @@ public class SettingsWindow : Singleton<SettingsWindow>
 	public void Quality ()
 	{
 		if(quality.value != Singleton<MnPlayer>.ins.playerSave.quality) {
-			// The handlers unsubscribe themselves when fired. Only one of them fires per request,
-			// so the other stays subscribed and repeated changes add more.
+			// Whichever handler fires first unsubscribes both, so repeated changes don't add more.
 			Singleton<MnQuality>.ins.OnQualityChange += OnQualityChange;
 			Singleton<MnQuality>.ins.OnQualityCancel += OnQualityCancel;
 			Singleton<MnQuality>.ins.SetQualityLevel (Singleton<MnQuality>.ins.GetQualityLevel(quality.value));
@@ -132,6 +131,7 @@ public class SettingsWindow : Singleton<SettingsWindow>
 		Debug.Log ("QualitySet");
 
 		Singleton<MnQuality>.ins.OnQualityChange -= OnQualityChange;
+		Singleton<MnQuality>.ins.OnQualityCancel -= OnQualityCancel;
 
 		// Only a confirmed change is saved; cancel puts the popup back to the saved value.
 		PlayerPrefs.SetInt("QualitySet", 1);
@@ -142,6 +142,7 @@ public class SettingsWindow : Singleton<SettingsWindow>
 	void OnQualityCancel ()
 	{
 		Singleton<MnQuality>.ins.OnQualityCancel -= OnQualityCancel;
+		Singleton<MnQuality>.ins.OnQualityChange -= OnQualityChange;
 
 		quality.value = Singleton<MnPlayer>.ins.playerSave.quality;
 	}

@@ -34,8 +34,9 @@ public static class StPlayerPrefs
     public static void DeleteAll()
     {
         // Deletes the whole persistentDataPath folder recursively, including files this class did
-        // not write.
+        // not write, and makes it again empty for the next save.
         DirectoryInfo di = new DirectoryInfo(Application.persistentDataPath);
         di.Delete(true);
+        di.Create();
     }
 }

@@ -58,10 +58,14 @@ public class TrafficCar : MonoBehaviour
 	void Drive()
 	{
 		// While colAvoid[0] detects something, speed eases toward minSpeed and the brake light is
-		// on.
+		// on; once clear, it eases back toward defSpeed.
 		if (colAvoid[0].colCount > 0)
 		{
 			velocity.z = Mathf.Lerp(velocity.z, minSpeed, MnTime.deltaTime);
+		}
+		else
+		{
+			velocity.z = Mathf.Lerp(velocity.z, defSpeed, MnTime.deltaTime);
 		}
 
 		brakeLight.SetActive(colAvoid[0].colCount > 0);

@@ -125,9 +125,9 @@ public class UIGame : Singleton<UIGame>
 		isNos = true;
 
 		while (nosCash > 0f) {
-			// Drains at 0.2 per second of fixed time, so a full meter lasts about 5 s. The meter
+			// Drains at 0.2 per second of game time, so a full meter lasts about 5 s. The meter
 			// is then hidden, so nos is used once.
-			nosCash -= MnTime.fixedDeltaTime * 0.2f;
+			nosCash -= MnTime.deltaTime * 0.2f;
 			nosMeter.Fill (nosCash);
 			yield return new WaitForEndOfFrame ();
 		}

@@ -72,9 +72,16 @@ public class AdsTests : GameTest
         Click("ContinueVideo");
         Assert.False(score.refContinuePanel.activeSelf);
         Assert.False(MnTime.isPaused);
-        Assert.False(MnArena.ins.myAvatar.GetComponent<GhostEffect>().toggleObjects[0].activeSelf);
+        GhostEffect ghost = MnArena.ins.myAvatar.GetComponent<GhostEffect>();
+        Assert.False(ghost.toggleObjects[0].activeSelf);
+        // Set again while hidden, the ghost lasts 2 s from then and blinks once a second.
+        StandIn.Run(1.5f);
+        ghost.SetGhostTime(2f);
+        StandIn.Run(1.2f);
+        Assert.False(ghost.objects[0].activeSelf);
+        Assert.True(ghost.toggleObjects[0].activeSelf);
         StandIn.Run(11f);
         Assert.False(MnArena.ins.isFinished);
-        Assert.True(MnArena.ins.myAvatar.GetComponent<GhostEffect>().toggleObjects[0].activeSelf);
+        Assert.True(ghost.toggleObjects[0].activeSelf);
     }
 }

@@ -96,6 +96,7 @@ public class ArenaTests : GameTest
         PhotonStandIn.RemoveRemotePlayer(rival);
         StandIn.Frame();
         Assert.False(car);
+        Assert.Equal(new[] { MnArena.ins.myAvatar }, MnRound.ins.onlineAvatarsDistance);
         Assert.True(StandIn.RunUntil(Scored, 20f));
         Assert.Equal("1000", MnUiScore.ins.missionPrizeLb.text);
     }

@@ -43,7 +43,7 @@ public class DataTests : GameTest
     }
 
     [Fact]
-    public void TablesWrapForwardAndFallBackToTheFirstEntryForAnUnknownId()
+    public void TablesWrapBothWaysAndFallBackToTheFirstEntryForAnUnknownId()
     {
         Boot();
         DBM0 colors = MnAssets.ins.dbColors;
@@ -51,6 +51,7 @@ public class DataTests : GameTest
         Assert.Equal("Black", colors.GetByOrder(1).assetName);
         Assert.Equal("White", colors.GetByOrder(1).assetName);
         Assert.Equal("White", colors.GetByID(9).assetName);
+        Assert.Equal("Black", colors.GetByOrder(-1).assetName);
         Assert.Equal("Legend", MnAssets.ins.dbParts.GetByID(0, 17).assetName);
 
         DBS0 regions = MnAssets.ins.dbRegions;
@@ -58,11 +59,14 @@ public class DataTests : GameTest
         Assert.Equal("World", regions.GetByOrder(1).assetName);
         Assert.Equal("World", regions.GetByName("FRA").assetName);
         Assert.Equal("United States", regions.GetByID(1).assetName);
+        Assert.Equal("Spain", regions.GetByOrder(-2).assetName);
 
         DB0 cars = MnAssets.ins.carSaves;
         Assert.Equal(17, cars.GetByID(17).id);
         Assert.Equal(1, cars.GetByIndex(19).id);
         Assert.Equal(0, cars.GetByID(100).id);
+        Assert.Same(cars.assets[cars.assets.Length - 1], cars.GetByOrder(-1));
+        Assert.Same(cars.assets[cars.assets.Length - 1], cars.GetByID(255));
     }
 
     [Fact]

@@ -17,11 +17,11 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Environment.SetEnvironmentVariable("GAME_DATA", data);
+        Directory.Delete(Application.persistentDataPath, true);
+        File.Delete(data + ".prefs");
         StandIn.Reset();
         ServicesStandIn.Reset();
         PhotonStandIn.Reset();
-        Directory.Delete(Application.persistentDataPath, true);
-        File.Delete(data + ".prefs");
         MnTime.isPaused = false;
         MnTime.timeScale = 1f;
         Localization.language = "English";

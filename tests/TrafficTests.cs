@@ -43,7 +43,7 @@ public class TrafficTests : RaceTest
     {
         Pedals.SetGas(1f);
         Touch("Right", true);
-        Assert.True(StandIn.RunUntil(() => Score.refContinuePanel.activeSelf, 30f));
+        Assert.True(StandIn.RunUntil(() => Score.refContinuePanel.activeSelf, 40f));
         Assert.True(MnTime.isPaused);
         Assert.Equal(4.2f, Car.transform.position.x, 3);
     }
@@ -64,12 +64,13 @@ public class TrafficTests : RaceTest
         Assert.Equal(0, Player.playerSave.gold);
         Assert.False(Score.refContinuePanel.activeSelf);
         Assert.False(MnTime.isPaused);
-        // The ghost drops behind the car it hit and steers back, passing it.
+        // The car drops behind the car it hit and the one beside it, and steers toward the mid barrier, where an oncoming car passes close.
         Touch("Right", false);
         Touch("Brake", true);
         Touch("Left", true);
-        StandIn.Run(1f);
+        Assert.True(StandIn.RunUntil(() => Car.transform.position.x <= 0f, 20f));
         Touch("Brake", false);
+        Touch("Left", false);
         Assert.True(StandIn.RunUntil(() => MnUiControl.ins.nearMissLabel.text == "1", 8f));
 
         Assert.True(StandIn.RunUntil(() => MnArena.ins.isFinished, 30f));
@@ -162,6 +163,48 @@ public class TrafficTests : RaceTest
         }, 30f));
         Assert.Contains(flashed, c => c && Mathf.Abs(c.transform.eulerAngles.y - 180f) < 1f && Mathf.Abs(c.transform.position.x + 3f) < 0.1f);
         Assert.True(Car.racingBody.velocity.z < 4f);
+    }
+
+    static TrafficCar[] Traffic(int count)
+    {
+        Assert.True(StandIn.RunUntil(() => MnWorld.ins.GetComponentsInChildren<TrafficCar>().Length >= count, 20f));
+        return MnWorld.ins.GetComponentsInChildren<TrafficCar>();
+    }
+
+    [Fact]
+    public void ASameWayCarTurnedSlightlyLeftIsNotWarnedAndItsHitAtLowSpeedIsNoCrash()
+    {
+        Menu();
+        Career("Level1");
+        // Parked 6 ahead of the car, turned 5 degrees left.
+        TrafficCar other = Traffic(1)[0];
+        other.enabled = false;
+        other.rigid.velocity = Vector3.zero;
+        other.transform.rotation = Quaternion.Euler(0f, -5f, 0f);
+        other.transform.position = Car.transform.position + new Vector3(0f, 0f, 6f);
+        StandIn.Frame();
+        Assert.True(other.frontLight.activeSelf);
+        Pedals.SetGas(1f);
+        Assert.True(StandIn.RunUntil(() => other.transform.position.z - Car.transform.position.z < 3.5f, 5f));
+        Assert.True(Car.racingBody.velocity.z < 4f);
+        Assert.False(Score.refContinuePanel.activeSelf);
+    }
+
+    [Fact]
+    public void TrafficSlowsBehindACarAndRegainsItsSpeedOnceThePathClears()
+    {
+        Menu();
+        Career("Level1");
+        TrafficCar[] cars = Traffic(2);
+        StandIn.Run(2f);
+        float cruise = cars[0].rigid.velocity.z;
+        cars[1].transform.position = cars[0].transform.position + new Vector3(0f, 0f, 3f);
+        StandIn.Run(1f);
+        Assert.True(cars[0].brakeLight.activeSelf);
+        Assert.True(cars[0].rigid.velocity.z < cruise - 0.3f);
+        cars[1].transform.position += new Vector3(0f, 0f, 30f);
+        StandIn.Run(5f);
+        Assert.Equal(cruise, cars[0].rigid.velocity.z, 1);
     }
 
     [Fact]

@@ -66,14 +66,15 @@ namespace UnityEngine
     {
         public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 
-        // GAME_DATA, else a folder in the temp dir; made again whenever read.
+        // GAME_DATA, else a folder in the temp dir; made at the first read after a start, as the engine makes it at launch.
+        internal static string madePath;
         public static string persistentDataPath
         {
             get
             {
                 string path = Environment.GetEnvironmentVariable("GAME_DATA");
                 if (string.IsNullOrEmpty(path)) path = Path.Combine(Path.GetTempPath(), "game-data");
-                Directory.CreateDirectory(path);
+                if (madePath != path) Directory.CreateDirectory(madePath = path);
                 return path;
             }
         }

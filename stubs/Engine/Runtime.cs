@@ -116,6 +116,7 @@ namespace UnityEngine
             Application.systemLanguage = SystemLanguage.English;
             QualitySettings.SetQualityLevel(3);
             PlayerPrefs.data = null;
+            Application.madePath = null;
         }
 
         // Messages by name, at any access level (one that returns IEnumerator runs as a coroutine), on the runtime type or its bases (the most derived wins).
