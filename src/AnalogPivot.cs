@@ -15,7 +15,7 @@ public class AnalogPivot : MonoBehaviour {
     public void SetValue(float value)
     {
         curValue = value;
-        curRatio = Mathf.Clamp01((curValue - valueRange.x) / (valueRange.y - valueRange.x));
+        curRatio = MyMathf.Normalize(0f, 1f, valueRange.x, valueRange.y, curValue);
 
         SetAngle();
     }
