@@ -21,7 +21,7 @@ public class BuilderAll : MonoBehaviour
             Destroy(body);
 
         AssetBody assetBody = MnAssets.ins.dbParts.GetByID(0, data.body) as AssetBody;
-        body = Instantiate(assetBody.gameObject) as GameObject;
+        body = Instantiate(assetBody.gameObject);
         body.transform.SetParent(transform);
         body.transform.Reset();
         BodyRefs bodyRefs = body.GetComponent<BodyRefs>();
@@ -29,7 +29,7 @@ public class BuilderAll : MonoBehaviour
         AssetWheel assetWheel = MnAssets.ins.dbParts.GetByID(1, data.wheel) as AssetWheel;
         foreach (Transform point in bodyRefs.wheels)
         {
-            GameObject wheel = Instantiate(assetWheel.gameObject) as GameObject;
+            GameObject wheel = Instantiate(assetWheel.gameObject);
             wheel.transform.SetParent(point);
             wheel.transform.Reset();
         }

@@ -7,7 +7,6 @@ public class ButtonDayTime : MonoBehaviour
 	void OnClick()
 	{
 		MnAssets.ins.gameMode.dayTime = value;
-		string scene = MnAssets.ins.gameMode.scene + MnAssets.ins.gameMode.dayTime;
 
 		// Only Arena needs 500 cash and a Photon connection; other modes load straight away.
 		if (MnAssets.ins.gameMode.mode != "Arena")

@@ -19,7 +19,7 @@ public class GridBody : MonoBehaviour
 		byte l = (byte)buttons.Length;
 		for (byte j = 0; j < l; j++)
 		{
-			ButtonBody button = (Instantiate(buttonPrefab) as GameObject).GetComponent<ButtonBody>();
+			ButtonBody button = Instantiate(buttonPrefab).GetComponent<ButtonBody>();
 			buttons[j] = button;
 			button.transform.SetParent(transform);
 			button.transform.Reset();

@@ -19,7 +19,7 @@ public class GridColor : MonoBehaviour
 		byte l = (byte)buttons.Length;
 		for (byte j = 0; j < l; j++)
 		{
-			ButtonColor button = (Instantiate(buttonPrefab) as GameObject).GetComponent<ButtonColor>();
+			ButtonColor button = Instantiate(buttonPrefab).GetComponent<ButtonColor>();
 			buttons[j] = button;
 			button.transform.SetParent(transform);
 			button.transform.Reset();

@@ -19,7 +19,7 @@ public class GridWheel : MonoBehaviour
 		byte l = (byte)buttons.Length;
 		for (byte j = 0; j < l; j++)
 		{
-			ButtonWheel button = (Instantiate(buttonPrefab) as GameObject).GetComponent<ButtonWheel>();
+			ButtonWheel button = Instantiate(buttonPrefab).GetComponent<ButtonWheel>();
 			buttons[j] = button;
 			button.transform.SetParent(transform);
 			button.transform.Reset();

@@ -35,7 +35,7 @@ public class MnArena : Singleton<MnArena> {
 
     public void SpawnAvatar(int id) {
         Fit(id);
-        GameObject go = Instantiate(avatarPrefab) as GameObject;
+        GameObject go = Instantiate(avatarPrefab);
         go.transform.SetParent(spawner.ParentTransform(id, PhotonNetwork.playerList.Length));
         go.transform.Reset();
 

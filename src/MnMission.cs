@@ -94,13 +94,13 @@ public class MnMission : Singleton<MnMission>
 
 		for (int i = 0; i < targetInfo.checkPoints.Length - 1; i++)
 		{
-			GameObject go = Instantiate(MnAssets.ins.checkpointTrigger) as GameObject;
+			GameObject go = Instantiate(MnAssets.ins.checkpointTrigger);
 			go.transform.SetParent(MnWorld.ins.transform);
 			go.transform.Reset();
 			go.transform.localPosition = new Vector3(0, 0, targetInfo.checkPoints[i].distance);
 		}
 
-		GameObject gof = Instantiate(MnAssets.ins.finishTrigger) as GameObject;
+		GameObject gof = Instantiate(MnAssets.ins.finishTrigger);
 		gof.transform.SetParent(MnWorld.ins.transform);
 		gof.transform.Reset();
 		gof.transform.localPosition = new Vector3(0, 0, targetInfo.checkPoints[targetInfo.checkPoints.Length - 1].distance);

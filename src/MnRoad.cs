@@ -22,7 +22,7 @@ public class MnRoad : Singleton<MnRoad>
 	private void SetPool(){
 		pool = new GameObject[prefabs.Length];
 		for (int i = 0; i < prefabs.Length; i ++){
-			pool[i] = Instantiate(prefabs[i]) as GameObject;
+			pool[i] = Instantiate(prefabs[i]);
 			pool[i].transform.SetParent(Singleton<MnWorld>.ins.transform);
 		    pool[i].SetActive(false);
 		}

@@ -97,9 +97,8 @@ public class OnlineAvatar : Photon.MonoBehaviour {
 
     [PunRPC]
     void rSpark(int id, bool value) {
-        int sparkCount = ((System.Collections.ICollection)playerEffects.sparks).Count;
         // Out-of-range ids arriving by RPC are dropped.
-        if (id < 0 || id >= sparkCount)
+        if (id < 0 || id >= playerEffects.sparks.Length)
             return;
         playerEffects.sparks[id].SetActive(value);
     }

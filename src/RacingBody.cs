@@ -52,7 +52,7 @@ public class RacingBody : MonoBehaviour
 
 		// Runs only when a MnRound instance exists; otherwise FixedUpdate and its physics are
 		// never driven.
-		enabled = (bool)Singleton<MnRound>.ins;
+		enabled = Singleton<MnRound>.ins;
 
 		GearBox ();
 

@@ -16,7 +16,7 @@ public class TextSlider : MonoBehaviour {
     }
 
     void Spawn () {
-        GameObject clone = Instantiate (prefab) as GameObject;
+        GameObject clone = Instantiate (prefab);
 
         clone.transform.SetParent (transform);
         clone.transform.Reset ();

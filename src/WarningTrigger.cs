@@ -5,7 +5,7 @@ public class WarningTrigger : MonoBehaviour {
     {
         if (other.name == "TrafficCar")
         {
-            if ((Mathf.Abs(Mathf.DeltaAngle(0f, other.transform.eulerAngles.y)) > 90f))
+            if (Mathf.Abs(Mathf.DeltaAngle(0f, other.transform.eulerAngles.y)) > 90f)
             {
                 other.gameObject.SendMessage("OnCall");
             }
