@@ -35,24 +35,24 @@ public class FollowerCam : MonoBehaviour
         // Kinematic targets keep the current rotation and distance only.
         if (target.GetComponent<Rigidbody>().isKinematic == false)
         {
-            fFunction1();
+            FollowTarget();
         }
         else
         {
-            fFunction2();
+            Recenter();
         }
     }
 
-    void fFOV()
+    void UpdateFOV()
     {
         float speed = target.GetComponent<Rigidbody>().velocity.magnitude;
         // Linear zoom: 20 units/s with zoomRatio 0.2 and DefaultFOV 60 gives 64 degrees.
         GetComponent<Camera>().fieldOfView = DefaultFOV + speed * zoomRatio;
     }
 
-    void fFunction1()
+    void FollowTarget()
     {
-        fFOV();
+        UpdateFOV();
 
         Vector3 localVelocity = target.InverseTransformDirection(target.GetComponent<Rigidbody>().velocity);
         // Heading changes only beyond ±minSpeed of local forward speed; in between, rotationVector
@@ -88,14 +88,14 @@ public class FollowerCam : MonoBehaviour
         }
         else
         {
-            fFunction2();
+            Recenter();
         }
     }
 
     /// <summary>
     /// Keeps the current rotation and re-centres the camera distance units behind the target.
     /// </summary>
-    void fFunction2()
+    void Recenter()
     {
         transform.position = target.position;
         transform.position -= transform.rotation * Vector3.forward * distance;

@@ -11,26 +11,26 @@ public class MnEffectsCam : Singleton<MnEffectsCam>
 	/// <summary>
 	/// Each slot holds at most one instance. Setting a new one destroys the old one.
 	/// </summary>
-	public void Set2DSound(GameObject gameObject){
+	public void Set2DSound(GameObject prefab){
 		if (temp2DSound)
 		Destroy(temp2DSound);
-		temp2DSound = Instantiate(gameObject);
+		temp2DSound = Instantiate(prefab);
 		temp2DSound.transform.SetParent(transform);
 		temp2DSound.transform.Reset();
 	}
 
-	public void Set2D(GameObject gameObject){
+	public void Set2D(GameObject prefab){
 		if (temp2D)
 		Destroy(temp2D);
-		temp2D = Instantiate(gameObject);
+		temp2D = Instantiate(prefab);
 		temp2D.transform.SetParent(transform);
 		temp2D.transform.Reset();
 	}
 	
-	public void Set3D(GameObject gameObject){
+	public void Set3D(GameObject prefab){
 		if (temp3D)
 		Destroy(temp3D);
-		temp3D = Instantiate(gameObject);
+		temp3D = Instantiate(prefab);
 		temp3D.transform.SetParent(point3D);
 		temp3D.transform.Reset();
 	}

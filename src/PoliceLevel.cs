@@ -11,7 +11,7 @@ public class PoliceLevel : MonoBehaviour
     private Vector3 speed = new Vector3(0, 0, 1);
 
     private float timer = 0f;
-    private float range;
+    private float chaseProgress;
 
     private float distanceValue;
 
@@ -46,12 +46,12 @@ public class PoliceLevel : MonoBehaviour
         {
             // The police car closes in linearly with elapsed mission time, reaching 0.6 behind the
             // player when the timer equals the mission time.
-            range = Singleton<MnMission>.ins.timer / Singleton<MnMission>.ins.targetInfo.missionTime;
+            chaseProgress = Singleton<MnMission>.ins.timer / Singleton<MnMission>.ins.targetInfo.missionTime;
 
             targetPos = Singleton<MnArena>.ins.myAvatar.transform.localPosition;
             targetPos.z -= 0.6f;
 
-            transform.localPosition = Vector3.Lerp(startPos, targetPos, range);
+            transform.localPosition = Vector3.Lerp(startPos, targetPos, chaseProgress);
 
             distanceValue = Singleton<MnArena>.ins.onlineAvatars[1].transform.localPosition.z - transform.localPosition.z;
             // Scales the gap by 0.01 into the km shown; a gap of 250 units reads 2.5 KM.
@@ -67,8 +67,8 @@ public class PoliceLevel : MonoBehaviour
     /// </summary>
     public IEnumerator PoliceStarting()
     {
-        GameObject temp = (GameObject)Instantiate(policeCar, transform.position, transform.rotation);
-        temp.transform.SetParent(transform);
+        GameObject spawnedCar = Instantiate(policeCar, transform.position, transform.rotation);
+        spawnedCar.transform.SetParent(transform);
         yield return new WaitForSeconds(0.5f);
 
         Singleton<MnMainCam>.ins.ChangeCam(lookPos, 1.25f);

@@ -17,25 +17,25 @@ public class SmoothFollow : MonoBehaviour
     {
         if (target)
         {
-            float wantedRotationAngle = transform.eulerAngles.y;
-            float wantedHeight = transform.position.y;
+            float currentRotationAngle = transform.eulerAngles.y;
+            float currentHeight = transform.position.y;
 
-            float wantedRotationAngle2 = target.transform.eulerAngles.y;
-            float wantedHeight2 = target.transform.position.y + height;
+            float wantedRotationAngle = target.transform.eulerAngles.y;
+            float wantedHeight = target.transform.position.y + height;
 
             // Rate is damping × unscaled delta; rotationDamping 3 at 60 fps closes 5% of the gap
             // each frame.
-            wantedRotationAngle = Mathf.LerpAngle(wantedRotationAngle, wantedRotationAngle2, rotationDamping * MnTime.unscaledDeltaTime);
-            wantedHeight = Mathf.Lerp(wantedHeight, wantedHeight2, heightDamping * MnTime.unscaledDeltaTime);
+            currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * MnTime.unscaledDeltaTime);
+            currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * MnTime.unscaledDeltaTime);
 
             // Pitch and roll are cleared so distance is measured horizontally.
-            transform.eulerAngles = new Vector3(0, wantedRotationAngle, 0);
+            transform.eulerAngles = new Vector3(0, currentRotationAngle, 0);
             transform.position = target.transform.position;
             transform.position -= transform.forward * distance;
 
             Vector3 fixedPos = transform.position;
             // Height is set after positioning so the vertical easing is not undone.
-            fixedPos.y = wantedHeight;
+            fixedPos.y = currentHeight;
             transform.position = fixedPos;
 
             // LookAt runs last and overrides the yaw-only rotation; the next frame reads its yaw

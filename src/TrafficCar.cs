@@ -149,7 +149,7 @@ public class TrafficCar : MonoBehaviour
 		yield return null;
 	}
 
-	#region AP
+	#region Pause
 
 	/// <summary>
 	/// Pausing disables updates and makes the rigidbody kinematic so it holds still.

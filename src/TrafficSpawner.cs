@@ -15,7 +15,7 @@ public class TrafficSpawner : MonoBehaviour {
 	float maxTime = 2f;
 
 	int spawnChance = 75;
-	int reverseChange = 50;
+	int reverseChance = 50;
 
 	void Start () {
 		Singleton<MnArena>.ins.OnRoundStarted += Init;
@@ -30,7 +30,7 @@ public class TrafficSpawner : MonoBehaviour {
 		// Only the master client spawns traffic and decides random reversal; the result reaches
 		// everyone through buffered RPCs.
 		if(PhotonNetwork.isMasterClient) {
-			if(Singleton<MnAssets>.ins.gameMode.mode != "Career" && reverseChange > Random.Range(0, 100)) {
+			if(Singleton<MnAssets>.ins.gameMode.mode != "Career" && reverseChance > Random.Range(0, 100)) {
 				photonView.RPC("rReverse", PhotonTargets.AllBuffered);
 			}
 
@@ -136,7 +136,7 @@ public class TrafficSpawner : MonoBehaviour {
 	{
 		var asset = Singleton<MnAssets>.ins.dbTraffic.GetByIndex(index);
 
-		GameObject clone = (GameObject)Instantiate(asset.gameObject, spawnPoints[lane].transform.position, spawnPoints[lane].transform.rotation);
+		GameObject clone = Instantiate(asset.gameObject, spawnPoints[lane].transform.position, spawnPoints[lane].transform.rotation);
 		clone.transform.SetParent(Singleton<MnWorld>.ins.transform);
 		clone.SetActive (true);
 
