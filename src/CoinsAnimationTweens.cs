@@ -38,15 +38,15 @@ public class CoinsAnimationTweens : MonoBehaviour
 			t.Play(true);
 		}
 		float timer = 0f;
-		float timer1 = 0f;
+		float progress = 0f;
 		float totalTime = 2f;
 		Singleton<MnAudio>.ins.cashLoop.Play();
 		while(timer < totalTime){
 			// Unscaled time keeps the count going while the game is paused. For example, at 1
 			// second of 2 the label shows 500.
 			timer += MnTime.unscaledDeltaTime;
-			timer1 = timer/totalTime;
-			valueLabel.text = Mathf.Lerp(0f, 1000f, timer1).ToString("F0");
+			progress = timer/totalTime;
+			valueLabel.text = Mathf.Lerp(0f, 1000f, progress).ToString("F0");
 			yield return new WaitForEndOfFrame();
 		}
 		Singleton<MnAudio>.ins.cashLoop.Stop();

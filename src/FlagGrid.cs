@@ -10,11 +10,11 @@ public class FlagGrid : Singleton<FlagGrid>
 	public UIGrid grid;
 	
 	private void Start () {
-        foreach (UISpriteData s in flagAtlas.spriteList){
-		  FlagButton b = Instantiate(buttonPrefab).GetComponent<FlagButton>();
-		  b.id = s.name;
-		  b.transform.SetParent(transform);
-		  b.transform.Reset();
+        foreach (UISpriteData sprite in flagAtlas.spriteList){
+		  FlagButton button = Instantiate(buttonPrefab).GetComponent<FlagButton>();
+		  button.id = sprite.name;
+		  button.transform.SetParent(transform);
+		  button.transform.Reset();
 		}
 		// The grid is laid out after a delay so the new buttons are in place first.
 		Invoke("Refresh", 0.5f);

@@ -5,13 +5,13 @@ public class InputCor : MonoBehaviour {
     public float gas;
     public float brake;
 
-    public void SetGas(float var) {
-        gas = var;
+    public void SetGas(float value) {
+        gas = value;
         SendVertical();
     }
 
-    public void SetBrake(float var) {
-        brake = var;
+    public void SetBrake(float value) {
+        brake = value;
         SendVertical();
     }
 

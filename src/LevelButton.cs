@@ -22,19 +22,19 @@ public class LevelButton : MonoBehaviour
 		assetLevel = (AssetLevel)Singleton<MnAssets>.ins.dbLevels.GetByIndex(levelIndex);
 		// The lock state and score are looked up by asset id, but levelIndex is used for the label
 		// and the arrow.
-		bool b = Singleton<MnPlayer>.ins.levelSave.unlocked.Get((int)assetLevel.id);
+		bool unlocked = Singleton<MnPlayer>.ins.levelSave.unlocked.Get(assetLevel.id);
 		// Locked levels are hidden.
-		gameObject.SetActive(b);
-		if (!b)
+		gameObject.SetActive(unlocked);
+		if (!unlocked)
 		return;
 		
 		sceneSprite.spriteName = assetLevel.scene;
-		int i = Singleton<MnPlayer>.ins.levelSave.score.Get((int)assetLevel.id);
+		int score = Singleton<MnPlayer>.ins.levelSave.score.Get(assetLevel.id);
 		// A positive score marks the level as done. It turns green and shows the score.
-		if (i > 0){
+		if (score > 0){
 			sceneBG.color = new Color(0.27f,0.48f,0.07f);
 			missionBG.color = sceneBG.color;
-			missionLabel.text = i.ToString();
+			missionLabel.text = score.ToString();
 			missionLabel.applyGradient = false;
 		} else {
 			// The mission number shown is levelIndex plus one.

@@ -9,11 +9,11 @@ public static class MnBinding
 
     public static void Add(UIAxisBinding binding)
     {
-        foreach (UIAxisBinding b in bindings)
+        foreach (UIAxisBinding other in bindings)
         {
-            if (b && b.axisName == binding.axisName)
+            if (other && other.axisName == binding.axisName)
             {
-                b.isFront = false;
+                other.isFront = false;
             }
         }
 
@@ -25,7 +25,7 @@ public static class MnBinding
     {
         bindings.Remove(binding);
 
-        UIAxisBinding newest = bindings.FindLast(b => b && b.axisName == binding.axisName);
+        UIAxisBinding newest = bindings.FindLast(other => other && other.axisName == binding.axisName);
         if (newest)
         {
             newest.isFront = true;

@@ -134,7 +134,7 @@ public class MnUiScore : Singleton<MnUiScore>
         int rewardMoney = Mathf.RoundToInt(Singleton<MnMission>.ins.totalScore);
 
         float timer = 0f;
-        float timer1 = 0f;
+        float progress = 0f;
         float totalTime = 5f;
 
         yield return new WaitForSeconds(0.5f);
@@ -144,10 +144,10 @@ public class MnUiScore : Singleton<MnUiScore>
         while (timer < totalTime)
         {
             timer += MnTime.unscaledDeltaTime;
-            timer1 = timer / totalTime;
+            progress = timer / totalTime;
 
-            totalScoreLb.text = Mathf.Lerp(0f, Singleton<MnMission>.ins.totalScore * 2, timer1).ToString("F0");
-            totalPrizeLb.text = Mathf.Lerp(0f, rewardMoney, timer1).ToString("F0");
+            totalScoreLb.text = Mathf.Lerp(0f, Singleton<MnMission>.ins.totalScore * 2, progress).ToString("F0");
+            totalPrizeLb.text = Mathf.Lerp(0f, rewardMoney, progress).ToString("F0");
 
             yield return new WaitForEndOfFrame();
         }
@@ -181,29 +181,29 @@ public class MnUiScore : Singleton<MnUiScore>
     IEnumerator SetupLbs(bool win)
     {
         float timer = 0f;
-        float timer1 = 0f;
+        float progress = 0f;
         float totalTime = 1f;
 
         while (timer < totalTime)
         {
             timer += MnTime.unscaledDeltaTime;
-            timer1 = timer / totalTime;
+            progress = timer / totalTime;
 
-            totalDistanceLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.totalDistance, timer1).ToString("F2")) + " KM";
-            totalDistancePrizeLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.totalDistance * 50f * winMult, timer1).ToString("F0"));
+            totalDistanceLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.totalDistance, progress).ToString("F2")) + " KM";
+            totalDistancePrizeLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.totalDistance * 50f * winMult, progress).ToString("F0"));
 
             yield return new WaitForEndOfFrame();
         }
 
         timer = 0f;
-        timer1 = 0f;
+        progress = 0f;
         while (timer < totalTime)
         {
             timer += MnTime.unscaledDeltaTime;
-            timer1 = timer / totalTime;
+            progress = timer / totalTime;
 
-            topSpeedLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.topSpeed, timer1).ToString("F1")) + " KM/H";
-            topSpeedPrizeLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.topSpeed* winMult, timer1).ToString("F0"));
+            topSpeedLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.topSpeed, progress).ToString("F1")) + " KM/H";
+            topSpeedPrizeLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.topSpeed* winMult, progress).ToString("F0"));
 
             yield return new WaitForEndOfFrame();
         }
@@ -212,7 +212,7 @@ public class MnUiScore : Singleton<MnUiScore>
         Singleton<MnAchs>.ins.TopSpeed(Singleton<MnMission>.ins.topSpeed);
 
         timer = 0f;
-        timer1 = 0f;
+        progress = 0f;
 
         float targetValue = 0f;
         if (win && Singleton<MnMission>.ins.targetInfo.missionTime > 0)
@@ -227,23 +227,23 @@ public class MnUiScore : Singleton<MnUiScore>
         while (timer < totalTime)
         {
             timer += MnTime.unscaledDeltaTime;
-            timer1 = timer / totalTime;
+            progress = timer / totalTime;
 
-            timeLb.text = (Mathf.Lerp(0f, targetValue, timer1).ToString("F1")) + " S";
-            timePrizeLb.text = (Mathf.Lerp(0f, targetValue * 2f * winMult, timer1).ToString("F0"));
+            timeLb.text = (Mathf.Lerp(0f, targetValue, progress).ToString("F1")) + " S";
+            timePrizeLb.text = (Mathf.Lerp(0f, targetValue * 2f * winMult, progress).ToString("F0"));
 
             yield return new WaitForEndOfFrame();
         }
 
         timer = 0f;
-        timer1 = 0f;
+        progress = 0f;
         while (timer < totalTime)
         {
             timer += MnTime.unscaledDeltaTime;
-            timer1 = timer / totalTime;
+            progress = timer / totalTime;
 
-            overtakesLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.currentInfo.overtakes, timer1).ToString("F0"));
-            overtakesPrizeLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.currentInfo.overtakes * 10 * winMult, timer1).ToString("F0"));
+            overtakesLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.currentInfo.overtakes, progress).ToString("F0"));
+            overtakesPrizeLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.currentInfo.overtakes * 10 * winMult, progress).ToString("F0"));
 
             yield return new WaitForEndOfFrame();
         }
@@ -251,13 +251,13 @@ public class MnUiScore : Singleton<MnUiScore>
         Singleton<MnAchs>.ins.Overtakes(Singleton<MnMission>.ins.currentInfo.overtakes);
 
         timer = 0f;
-        timer1 = 0f;
+        progress = 0f;
         while (timer < totalTime)
         {
             timer += MnTime.unscaledDeltaTime;
-            timer1 = timer / totalTime;
+            progress = timer / totalTime;
 
-            missionPrizeLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.currentInfo.missionBonus, timer1).ToString("F0"));
+            missionPrizeLb.text = (Mathf.Lerp(0f, Singleton<MnMission>.ins.currentInfo.missionBonus, progress).ToString("F0"));
 
             yield return new WaitForEndOfFrame();
         }
@@ -291,17 +291,17 @@ public class MnUiScore : Singleton<MnUiScore>
     IEnumerator ContinueTimer()
     {
         float timer = 10f;
-        float timer1 = 0f;
+        float progress = 0f;
         float totalTime = 10f;
 
         while (timer > 0f)
         {
             timer -= MnTime.unscaledDeltaTime;
-            timer1 = timer / totalTime;
+            progress = timer / totalTime;
 
             continueTimerLb.text = timer.ToString("F0");
             // The bar goes from 1 to 0 over the 10 s.
-            continueBar.fillAmount = timer1;
+            continueBar.fillAmount = progress;
 
             yield return new WaitForEndOfFrame();
         }

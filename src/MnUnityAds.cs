@@ -33,15 +33,15 @@ public class MnUnityAds : Singleton<MnUnityAds> {
         {
             if (!isSplashShown)
             {
-                ShowOptions o = new ShowOptions();
-                o.resultCallback = delegate (ShowResult result)
+                ShowOptions options = new ShowOptions();
+                options.resultCallback = delegate (ShowResult result)
                 {
                     if(result != ShowResult.Failed)
                     {
                         isSplashShown = true;
                     }
                 };
-                Advertisement.Show("splash", o);
+                Advertisement.Show("splash", options);
             }
         }
         else
@@ -54,8 +54,8 @@ public class MnUnityAds : Singleton<MnUnityAds> {
     {
         if (IsAdReady("rewardedVideoZone"))
         {
-            ShowOptions o = new ShowOptions();
-            o.resultCallback = delegate (ShowResult result) {
+            ShowOptions options = new ShowOptions();
+            options.resultCallback = delegate (ShowResult result) {
                 // Cash is granted only for a fully watched video; skipped or failed views give
                 // nothing.
                 if (result == ShowResult.Finished)
@@ -63,7 +63,7 @@ public class MnUnityAds : Singleton<MnUnityAds> {
                     Singleton<MnPlayer>.ins.AddCash(reward, true, 1);
                 }
             };
-            Advertisement.Show("rewardedVideoZone", o);
+            Advertisement.Show("rewardedVideoZone", options);
         }
     }
 }

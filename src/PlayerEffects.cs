@@ -37,11 +37,11 @@ public class PlayerEffects : MonoBehaviour
 
         racingCar.effectsAudio.HitSound();
         // Only the last contact point's collider is checked.
-        Collider c = collision.contacts[collision.contacts.Length - 1].otherCollider;
+        Collider otherCollider = collision.contacts[collision.contacts.Length - 1].otherCollider;
 
-        if (c.name == "TrafficCar")
+        if (otherCollider.name == "TrafficCar")
         {
-            if (racingCar.velocity.z > 4f || Mathf.Abs(Mathf.DeltaAngle(0f, c.transform.eulerAngles.y))>90f)
+            if (racingCar.velocity.z > 4f || Mathf.Abs(Mathf.DeltaAngle(0f, otherCollider.transform.eulerAngles.y))>90f)
             {
                 racingCar.effectsAudio.CrashSound();
 

@@ -12,10 +12,10 @@ public class SceneLoader : MonoBehaviour
 		StartCoroutine (LoadLevelAsync (3));
 	}
 
-	IEnumerator LoadLevelAsync (int val)
+	IEnumerator LoadLevelAsync (int sceneIndex)
 	{
 		// Scene index 3 is loaded, replacing all open scenes.
-		asyncLoad = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync (val, UnityEngine.SceneManagement.LoadSceneMode.Single);
+		asyncLoad = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync (sceneIndex, UnityEngine.SceneManagement.LoadSceneMode.Single);
 
 		progress = 0f;
 

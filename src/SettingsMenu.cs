@@ -7,26 +7,26 @@ public class SettingsMenu : MonoBehaviour
 	
 	}
 
-	public void SetControlType (string var)
+	public void SetControlType (string control)
 	{
-		Singleton<MnPlayer>.ins.playerSave.control = var;
+		Singleton<MnPlayer>.ins.playerSave.control = control;
 
 		SetupAll ();
 	}
 
-	public void SetLayout (string var)
+	public void SetLayout (string layout)
 	{
-		Singleton<MnPlayer>.ins.playerSave.layout = var;
+		Singleton<MnPlayer>.ins.playerSave.layout = layout;
 
 		SetupAll ();
 	}
 
-	public void SetupMnInput (string var)
+	public void SetupMnInput (string control)
 	{
 		// Any value other than "Hardware" or "Gyro" falls to InputType.other.
-		if (var == "Hardware")
+		if (control == "Hardware")
 			Singleton<MnInput>.ins.inputType = InputType.hardware;
-		else if (var == "Gyro")
+		else if (control == "Gyro")
 			Singleton<MnInput>.ins.inputType = InputType.gyro;
 		else
 			Singleton<MnInput>.ins.inputType = InputType.other;

@@ -43,18 +43,18 @@ public class UIWheel : MonoBehaviour
 	void OnDrag()
 	{		
 		// Vector2.Angle is unsigned, 0 to 180 from straight up.
-		float tempAngle = Vector2.Angle(Vector2.up, UICamera.currentTouch.pos - pivotPos);
+		float touchAngle = Vector2.Angle(Vector2.up, UICamera.currentTouch.pos - pivotPos);
 		
 		// Points right of the pivot become negative, giving -180..180 with counterclockwise
 		// positive.
-		if (UICamera.currentTouch.pos.x > pivotPos.x) tempAngle = -tempAngle;
+		if (UICamera.currentTouch.pos.x > pivotPos.x) touchAngle = -touchAngle;
 		// The first frame produces no delta, so the wheel does not jump to the finger.
-		if (prevAngle == 0) prevAngle = tempAngle;
+		if (prevAngle == 0) prevAngle = touchAngle;
 		
 		
-		float delta =  tempAngle - prevAngle;
+		float delta =  touchAngle - prevAngle;
 		
-		prevAngle = tempAngle;
+		prevAngle = touchAngle;
 	
 		// Unwraps crossing ±180. Prev 170 and now -175 gives -345, then +15.
 		if (delta > 180) 
@@ -113,13 +113,13 @@ public class UIWheel : MonoBehaviour
 	
 	public void SetAngle(float _angle)
 	{
-		Vector3 temp = pivot.localEulerAngles;
+		Vector3 euler = pivot.localEulerAngles;
 		
 		angle 	= _angle;
 		// Only the pivot's z rotation is changed.
-		temp.z 	= _angle;
+		euler.z 	= _angle;
 
-		pivot.localEulerAngles = temp;
+		pivot.localEulerAngles = euler;
 	}
 
 	public void ApplyAngle(float _angle)
