@@ -91,15 +91,15 @@ public class MnPhoton : Singleton<MnPhoton> {
             MnDebug.Log("Already In a Room!!");
             return;
         }
-        RoomOptions newRoom = new RoomOptions();
-        newRoom.maxPlayers = maxPlayers;
+        RoomOptions roomOptions = new RoomOptions();
+        roomOptions.maxPlayers = maxPlayers;
         // Removes a leaving player's buffered RPCs and instantiated objects from the room cache.
-        newRoom.cleanupCacheOnLeave = true;
+        roomOptions.cleanupCacheOnLeave = true;
         if (!create) {
             // An expected max of 0 matches a room of any size.
-            PhotonNetwork.JoinRandomRoom(newRoom.customRoomProperties, 0);
+            PhotonNetwork.JoinRandomRoom(roomOptions.customRoomProperties, 0);
         } else {
-            PhotonNetwork.CreateRoom(null, newRoom, TypedLobby.Default);
+            PhotonNetwork.CreateRoom(null, roomOptions, TypedLobby.Default);
         }
     }
 
